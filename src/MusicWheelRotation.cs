@@ -1,0 +1,6 @@
+/// <summary>
+/// Music wheel rotation.
+/// </summary>
+public class MusicWheelRotation : IxlaVel.Gaming.Engine._MusicWheelRotation
+{
+}

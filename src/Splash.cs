@@ -1,0 +1,14 @@
+using UnityEngine;
+using IxlaVel.CommonClass;
+using GoogleAdmob;
+
+public class Splash : MonoBehaviour
+{  
+    public static bool IsFromSplash;
+    // Use this for initialization
+    void Start()
+    {		
+		IsFromSplash = true;
+        Application.LoadLevel("MainMenu");	
+    }
+}

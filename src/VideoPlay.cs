@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class VideoPlay : MonoBehaviour {
+
+    public static bool IsSplashCompleted = false;
+    private bool isNextSceneLoaded = false;
+
+	// Use this for initialization
+	void Start ()
+    {
+        switch (IxlaVel.Gaming.Engine._PGS.VideoType)
+        {
+#if UNITY_ANDROID || UNITY_IOS
+            case IxlaVel.Gaming.Engine.SplashType.Video:
+                Handheld.PlayFullScreenMovie(IxlaVel.Gaming.Engine._PGS.PromoFileName, Color.black, FullScreenMovieControlMode.CancelOnInput);
+                IxlaVel.Gaming.Engine._PGS.LoadMenu();
+                break;
+#else
+            case IxlaVel.Gaming.Engine.SplashType.Video:
+                break;
+#endif
+
+            case IxlaVel.Gaming.Engine.SplashType.Texture:
+                break;
+        }
+	}
+
+    void LoadMenu()
+    {
+    }
+
+	// Update is called once per frame
+	void Update ()
+    {
+        if(!isNextSceneLoaded)
+        {
+            if(IsSplashCompleted)
+            {
+                isNextSceneLoaded = true;
+                IxlaVel.Gaming.Engine._PGS.LoadMenu();
+            }
+        }
+	}
+}

@@ -1,0 +1,230 @@
+using UnityEngine;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Static save layer: PlayerSelection is the in-memory state, written as XML to GameInfo.xml under
+/// persistentDataPath.
+/// </summary>
+public class XMLParsingClass : MonoBehaviour {
+
+    public static string XMLFileName = "GameInfo";
+    //================================GAME PLAY CONTROLLING ====================================
+    public static PlayerPrefeb PlayerSelection;
+
+    //==========================================================================================
+    //Xml Code========================================================================================================
+    /// <summary>
+    ///  =============SAVE & RETRIVEAL FUNCTION===========
+    /// </summary>
+
+    /// <summary>
+    ///  updating database if number of levels are incresed in new build game..   
+    /// </summary>
+    public static void UpdateDataBase()
+    {
+        // Only migrates when a save already exists, since a first run has nothing to carry over.
+        string xmlPath = Application.persistentDataPath + "/" + XMLFileName + ".xml";
+        if (File.Exists(xmlPath)) { readOldData(); }
+    }
+
+
+    /// <summary>
+    /// Creates the state, then loads the saved file or writes a fresh default one. The result is
+    /// true on both paths.
+    /// </summary>
+    public static bool getGameInfo()
+    {
+        bool val = false;
+        PlayerSelection = new PlayerPrefeb();
+        string xmlPath = Application.persistentDataPath + "/" + XMLFileName + ".xml";
+        if (File.Exists(xmlPath))
+        {
+            val = true;
+            LoadPlayerPrefabs();
+
+        }
+        else
+        {
+            val = false;
+            SavePlayerPrefabs();
+
+        }
+        return true;
+    }
+
+
+
+
+
+
+
+
+    /// <summary>
+    /// Returns false if serializing or writing throws. The exception is only logged.
+    /// </summary>
+    public static bool SavePlayerPrefabs()
+    {
+        bool val = false;
+        try
+        {
+            string serializedData = string.Empty;
+
+            serializedData = Serialize(typeof(PlayerPrefeb), PlayerSelection);
+            val = SavePlayerData(
+                                    XMLFileName, serializedData
+
+                                  );
+
+            Debug.Log("Data save in Try completed");
+        }
+        catch (System.Exception ex)
+        {
+            val = false;
+            Debug.Log("Data save in Catch Incompleted" + ex);
+        }
+        return val;
+    }
+
+
+
+    /// <summary>
+    /// PlayerSelection is replaced only when loading reports success. A missing file makes
+    /// ReadAllText throw instead of returning false.
+    /// </summary>
+    public static bool LoadPlayerPrefabs()
+    {
+        bool val = false;
+        string serializedData = string.Empty;
+
+        val = LoadPlayerData(
+                                XMLFileName, ref serializedData
+
+                            );
+        if (val == true)
+        {
+            PlayerSelection = (PlayerPrefeb)Deserialize(typeof(PlayerPrefeb), serializedData);
+
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// A fresh PlayerPrefeb defines the current array sizes. If it has more score slots than the
+    /// saved file, the saved unlocks, coins, per-level values and gun upgrades are copied into it
+    /// and the file is rewritten. Otherwise the file is left untouched.
+    /// </summary>
+    private static void readOldData()
+    {
+        PlayerPrefeb tempData;
+        bool val = false;
+        string serializedData = string.Empty;
+
+        val = LoadPlayerData(XMLFileName, ref serializedData);
+        if (val == true)
+        {
+            tempData = (PlayerPrefeb)Deserialize(typeof(PlayerPrefeb), serializedData);
+            PlayerPrefeb newData = new PlayerPrefeb();
+            print(newData.Scores.Length + "<====UpdateDataBase====>" + tempData.Scores.Length);
+            // Example: 30 saved scores and 45 in the new build. Indexes 0 to 29 keep their saved
+            // values, and 30 to 44 keep the defaults.
+            if (newData.Scores.Length > tempData.Scores.Length)
+            {
+                print("updating database=>");
+                newData.UnLockZone = tempData.UnLockZone;
+                newData.UnLockLevel = tempData.UnLockLevel;
+                newData.TotalCoins = tempData.TotalCoins;
+                for (int i = 0; i < tempData.Scores.Length; i++)
+                {
+                    newData.Stars[i] = tempData.Stars[i];
+                    newData.Scores[i] = tempData.Scores[i];
+                    newData.Coins[i] = tempData.Coins[i];
+                }
+                // Requires the new GunUpGrade array to be at least as long as the saved one.
+                for (int i = 0; i < tempData.GunUpGrade.Length; i++)
+                {
+                    newData.GunUpGrade[i] = tempData.GunUpGrade[i];
+                }
+              
+
+                string serializedData1 = string.Empty;
+
+                serializedData1 = Serialize(typeof(PlayerPrefeb), newData);
+                bool sbool = SavePlayerData(XMLFileName, serializedData1);
+                print("updating database=>" + sbool);
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// Overwrites the whole file. Always returns true, and IO errors propagate as exceptions.
+    /// </summary>
+    public static bool SavePlayerData(
+                                        string playerID, string gameData
+                                     )
+    {
+        bool val = true;
+        System.IO.File.WriteAllText(Application.persistentDataPath + "/" + playerID + ".xml", gameData);
+        return val;
+    }
+    public static bool LoadPlayerData(
+                                            string playerID, ref string gameData
+                                     )
+    {
+        bool val = false;
+        gameData = System.IO.File.ReadAllText(Application.persistentDataPath + "/" + playerID + ".xml");
+        val = true;
+        return val;
+
+    }
+
+    /// <summary>    
+    /// Serializes an object.    
+    /// </summary>    
+    /// <param name="objectType"></param>    
+    /// <param name="serializableObject"></param>    
+    public static string Serialize(System.Type objectType, object serializableObject)
+    {
+        string serializedString = string.Empty;
+        XmlSerializer serializer = new XmlSerializer(objectType);
+
+        TextWriter textWriter = new StringWriter();
+        serializer.Serialize(textWriter, serializableObject);
+        serializedString = textWriter.ToString();
+
+        serializer = null;
+        textWriter.Close();
+        textWriter = null;
+
+        return serializedString;
+    }
+
+    /// <summary>    
+    ///Deserializes an xml string into an object    
+    /// </summary>    
+    /// <param name="objectType"></param>    
+    /// <param name="serializedString"></param>    
+    /// <returns></returns>    
+    public static object Deserialize(System.Type objectType, string serializedString)
+    {
+        object deserializedObject = new object();
+        XmlSerializer serializer = new XmlSerializer(objectType);
+
+        TextReader textReader = new StringReader(serializedString);
+        XmlReaderSettings settings = new XmlReaderSettings();
+        // With no resolver, DTDs or external entities named in the save file are not fetched.
+        settings.XmlResolver = null;
+        XmlReader xmlReader = XmlReader.Create(textReader, settings);
+        deserializedObject = serializer.Deserialize(xmlReader);
+        xmlReader.Close();
+        textReader.Close();
+
+        textReader = null;
+        serializer = null;
+
+        // Callers cast the result. A document of another type throws during deserialization.
+        return deserializedObject;
+    }
+}

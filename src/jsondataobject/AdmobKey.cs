@@ -1,0 +1,16 @@
+using System;
+
+namespace jsondataobject
+{
+	[Serializable]
+	public class AdmobKey
+	{
+		public string Banner;
+
+		public string InterstitialLaunch;
+
+		public string InterstitialShare;
+
+		public string InterstitialCancel;
+	}
+}
