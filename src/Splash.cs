@@ -1,6 +1,4 @@
 using UnityEngine;
-using IxlaVel.CommonClass;
-using GoogleAdmob;
 
 public class Splash : MonoBehaviour
 {  

@@ -11,16 +11,16 @@ public class VideoPlay : MonoBehaviour {
         switch (IxlaVel.Gaming.Engine._PGS.VideoType)
         {
 #if UNITY_ANDROID || UNITY_IOS
-            case IxlaVel.Gaming.Engine.SplashType.Video:
+            case SplashType.VIDEO:
                 Handheld.PlayFullScreenMovie(IxlaVel.Gaming.Engine._PGS.PromoFileName, Color.black, FullScreenMovieControlMode.CancelOnInput);
                 IxlaVel.Gaming.Engine._PGS.LoadMenu();
                 break;
 #else
-            case IxlaVel.Gaming.Engine.SplashType.Video:
+            case SplashType.VIDEO:
                 break;
 #endif
 
-            case IxlaVel.Gaming.Engine.SplashType.Texture:
+            case SplashType.SPLASH_ANIMATION:
                 break;
         }
 	}

@@ -29,7 +29,7 @@ namespace IxlaVel.Gaming.Engine
         public int PlayerMoney = 0;
 
         [XmlArray("LeaderBoardInfo"), XmlArrayItem("LeaderBoards")]
-        public List<LeaderBoards> Leaderboards = new List<LeaderBoards>();
+        public List<Leaderboards> Leaderboards = new List<Leaderboards>();
 
         [XmlArray("MissionInfo"), XmlArrayItem("Missions")]
         public List<Missions> Missions = new List<Missions>();

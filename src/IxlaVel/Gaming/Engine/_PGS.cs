@@ -33,7 +33,7 @@ namespace IxlaVel.Gaming.Engine
         /// not keep old references.
         /// </summary>
         public static Profile CurrentProfile = new Profile();
-        public static PlayerPreferance PlayerProgress = new PlayerPreferance();
+        public static global::PlayerPreferance PlayerProgress = new global::PlayerPreferance();
         public static InAppInfo InAppData = new InAppInfo();
         public static bool IsEncrypt = true;
         public static string PromoFileName = string.Empty;
@@ -314,7 +314,7 @@ namespace IxlaVel.Gaming.Engine
             {
                 // Get string from XML Serialization
                 string strPlayerData = string.Empty;
-                strPlayerData = GameEngine.Serialize(typeof(PlayerPreferance), PlayerProgress, SerializationType.XML);
+                strPlayerData = GameEngine.Serialize(typeof(global::PlayerPreferance), PlayerProgress, SerializationType.XML);
 
                 if (IsEncrypt)
                 {
@@ -353,8 +353,8 @@ namespace IxlaVel.Gaming.Engine
 
                 if (IsFound)
                 {
-                    PlayerPreferance userData =
-                        (PlayerPreferance)GameEngine.Deserialize(typeof(PlayerPreferance), strData, SerializationType.XML);
+                    global::PlayerPreferance userData =
+                        (global::PlayerPreferance)GameEngine.Deserialize(typeof(global::PlayerPreferance), strData, SerializationType.XML);
                     if (userData != null)
                     {
                         PlayerProgress = userData;
@@ -364,11 +364,11 @@ namespace IxlaVel.Gaming.Engine
                     else{
                         // A file that parses to null falls back to defaults, and the method
                         // reports not loaded.
-                        PlayerProgress = new PlayerPreferance();
+                        PlayerProgress = new global::PlayerPreferance();
                     }
                 }
                 else{
-                    PlayerProgress = new PlayerPreferance();
+                    PlayerProgress = new global::PlayerPreferance();
                     
                 
                 }

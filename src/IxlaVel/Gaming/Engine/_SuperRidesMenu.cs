@@ -67,7 +67,7 @@ namespace IxlaVel.Gaming.Engine
 
         protected virtual void Start()
         {
-            GameEngine.DrawRect();
+            DrawRect();
         }
 
         protected virtual void Update()
@@ -162,7 +162,7 @@ namespace IxlaVel.Gaming.Engine
             }
             else if (transform.rotation != lastRotaion)
             {
-                GameEngine.DrawRect();
+                DrawRect();
             }
             lastRotaion = transform.rotation;
         }
@@ -170,7 +170,6 @@ namespace IxlaVel.Gaming.Engine
         protected virtual void OnBecameInvisible()
         {
             rectMenuCircle = new Rect(0, 0, 0, 0);
-            GameEngine.ResetRect();
         }
 
         protected virtual void OnBecameVisible()
@@ -354,7 +353,7 @@ namespace IxlaVel.Gaming.Engine
             // angle is set.
             transform.eulerAngles = Vector3.zero;
             transform.eulerAngles = angle;
-            GameEngine.DrawRect();
+            DrawRect();
         }
 
         protected virtual void SetAngle(float angle)
@@ -386,7 +385,7 @@ namespace IxlaVel.Gaming.Engine
         protected virtual IEnumerator WaitForSec(float t)
         {
             yield return StartCoroutine(GameEngine.Wait(t));
-            GameEngine.DrawRect();
+            DrawRect();
         }
 
         #endregion

@@ -35,7 +35,7 @@ namespace ZalraVio.Gaming.Engine
 		/// </summary>
 		private void Start()
 		{
-			if (Service == IxlaVel.Gaming.Engine.WebServiceMode.Staging)
+			if (Service == IxlaVel.Gaming.Engine.WebServiceMode.Development)
 			{
 				this.serviceBaseURL = "https://staging.example/webservices/api.php";
 

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Builds each scene of the game in code, with only the objects, names and inspector values
+/// that its scripts look up (the engine's scene files are not rebuilt; art is blank).
+/// </summary>
+public static partial class Scenes
+{
+	// Build order: index 0 is the first scene, index 1 the one AdCallManager reloads.
+	public static readonly string[] Names = { "Splash", "MainMenu", "GamePlay", "NightGamePlay", "VideoPlay", "ProfileUI", "ProfileUILandscape" };
+
+	public static void RegisterAll()
+	{
+		var builders = new Dictionary<string, Action>
+		{
+			{ "Splash", Splash },
+			{ "MainMenu", MainMenu },
+		};
+		foreach (string name in Names)
+		{
+			Action build;
+			if (!builders.TryGetValue(name, out build))
+			{
+				string scene = name;
+				build = () => Debug.Log("Scene " + scene + " has no builder yet");
+			}
+			EngineHost.RegisterScene(name, build);
+		}
+	}
+
+	// The first scene: Splash (goes on to MainMenu), PGS with its camera, LoadXML, and the ad
+	// managers on one object kept across scenes (AdCallManager keeps itself; AdIDManager's
+	// configuration request and AdCallManager's calls run later). APIKEY stays empty: no ad server.
+	static void Splash()
+	{
+		new GameObject("Splash").AddComponent<global::Splash>();
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		PGS pgs = new GameObject("PGS").AddComponent<PGS>();
+		pgs.Cam = cam.AddComponent<Camera>();
+		pgs.NextScene = "MainMenu";
+		new GameObject("LoadXML").AddComponent<LoadXML>();
+		GameObject ads = new GameObject("AdManager");
+		ads.AddComponent<GoogleMobileAdsScript>();
+		ads.AddComponent<AdsManager>();
+		ads.AddComponent<AppLovinAdsScript>();
+		ads.AddComponent<AdIDManager>().APIKEY = string.Empty;
+		ads.AddComponent<AdCallManager>();
+		Sound();
+	}
+}
