@@ -38,6 +38,9 @@ public static class Program
 			yield return line;
 	}
 
+	/// <summary>The stand-in of the game's servers on 127.0.0.1, started once for the process.</summary>
+	public static readonly GameServer Server = new GameServer();
+
 	/// <summary>Resets the engine on a data folder, registers the scenes and loads the first one.</summary>
 	public static void Start(string persistentDataPath)
 	{
