@@ -9,11 +9,9 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static string s_PersistentDataPath = "", s_LoadedLevelName = "";
-		internal static int s_LoadedLevel = -1;
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string persistentDataPath { get { return s_PersistentDataPath; } }
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
-		public static int loadedLevel { get { return s_LoadedLevel; } }
 		public static void OpenURL(string url) { EngineHost.RaiseUrlOpened(url); }
 		public static void Quit() { EngineHost.QuitRequested = true; }
 		// The scene is built at the end of the frame.

@@ -36,12 +36,10 @@ namespace UnityEngine
 
 	public sealed class AnimationState
 	{
-		internal float m_Start = -1;
 		public string name { get; internal set; }
 		public AnimationClip clip { get; internal set; }
 		public float speed { get; set; } = 1f;
 		public float length { get { return clip != null ? clip.length : 0f; } }
-		internal bool playing { get { return m_Start >= 0 && (Time.time - m_Start) * System.Math.Abs(speed) < length; } }
 	}
 
 	// Clips are added by the host (AddClip); a clip asked for by a name not added is an empty clip of length 0.
@@ -56,15 +54,8 @@ namespace UnityEngine
 			if (s == null) m_States.Add(s = new AnimationState { name = name, clip = new AnimationClip { name = name } });
 			return s;
 		}
-		public bool Play(string animation)
-		{
-			foreach (AnimationState s in m_States) s.m_Start = -1;
-			State(animation).m_Start = Time.time;
-			return true;
-		}
-		public void CrossFade(string animation) { Play(animation); }
-		public bool IsPlaying(string name) { AnimationState s = m_States.Find(x => x.name == name); return s != null && s.playing; }
-		public bool isPlaying { get { return m_States.Exists(s => s.playing); } }
+		// Nothing is animated.
+		public void CrossFade(string animation) { State(animation); }
 		internal override void OnCloned()
 		{
 			m_States = m_States.ConvertAll(s => new AnimationState { name = s.name, clip = s.clip, speed = s.speed });

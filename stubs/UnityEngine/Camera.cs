@@ -11,8 +11,8 @@ namespace UnityEngine
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
 		public bool orthographic { get; set; }
-		public float orthographicSize { get; set; } = 5f;
 		public float depth { get; set; }
+		public float orthographicSize { get; set; } = 5f;
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public Rect pixelRect
 		{

@@ -88,7 +88,6 @@ namespace UnityEngine
 			s_Scenes.Clear(); s_SceneOrder.Clear(); s_Resources.Clear();
 			s_PendingScene = null; s_InFrame = false; s_Building = 0;
 			Application.s_LoadedLevelName = "";
-			Application.s_LoadedLevel = -1;
 		}
 
 		internal static void Register(GameObject go) { s_Objects.Add(go); }
@@ -208,7 +207,7 @@ namespace UnityEngine
 		static void RunInvokes()
 		{
 			var due = s_Invokes.Where(i => i.Item3 <= Time.time).OrderBy(i => i.Item3).ToList();
-			s_Invokes.RemoveAll(due.Contains);
+			s_Invokes.RemoveAll(i => due.Any(x => ReferenceEquals(x, i)));
 			foreach (var i in due)
 				if (!i.Item1.m_Destroyed && !Message(i.Item1, i.Item2, null, false))
 					Debug.LogError("Trying to Invoke method: " + i.Item1.GetType().Name + "." + i.Item2 + " couldn't be called.");
@@ -276,7 +275,7 @@ namespace UnityEngine
 		static void RunDestroys()
 		{
 			var due = s_Destroy.Where(d => d.Value <= Time.time).ToList();
-			s_Destroy.RemoveAll(due.Contains);
+			s_Destroy.RemoveAll(d => d.Value <= Time.time);
 			foreach (var d in due) if (!d.Key.m_Destroyed) DestroyNow(d.Key);
 		}
 		internal static void DestroyNow(Object obj)
@@ -296,9 +295,9 @@ namespace UnityEngine
 				{
 					t.gameObject.m_Destroyed = true;
 					foreach (Component x in t.gameObject.m_Components) x.m_Destroyed = true;
-					s_Objects.Remove(t.gameObject);
+					s_Objects.RemoveAll(g => ReferenceEquals(g, t.gameObject));
 				}
-				if (go.transform.m_Parent != null) go.transform.m_Parent.m_Children.Remove(go.transform);
+				if (go.transform.m_Parent != null) go.transform.m_Parent.m_Children.RemoveAll(x => ReferenceEquals(x, go.transform));
 			}
 			else if (c is Transform) Debug.LogError("Can't destroy Transform component of '" + c.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
 			else if (c != null)
@@ -307,7 +306,7 @@ namespace UnityEngine
 				if (mb != null && mb.m_Live) { mb.m_Live = false; Message(mb, "OnDisable", null, false); }
 				if (mb != null && mb.m_Awoken) Message(mb, "OnDestroy", null, false);
 				c.m_Destroyed = true;
-				c.m_GameObject.m_Components.Remove(c);
+				c.m_GameObject.m_Components.RemoveAll(x => ReferenceEquals(x, c));
 			}
 			else obj.m_Destroyed = true;
 		}
@@ -325,7 +324,6 @@ namespace UnityEngine
 			foreach (GameObject go in Objects())
 				if (!go.m_Destroyed && go.transform.m_Parent == null && !go.m_DontDestroy) DestroyNow(go);
 			Application.s_LoadedLevelName = name;
-			Application.s_LoadedLevel = s_SceneOrder.IndexOf(name);
 			s_Building++;
 			try { builder(); }
 			catch (Exception e) { Debug.LogException(e); }

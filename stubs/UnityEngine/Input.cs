@@ -85,15 +85,11 @@ namespace UnityEngine
 		bool m_Active = true;
 		public string text { get; set; }
 		public bool done { get; set; }
-		public bool wasCanceled { get; set; }
-		public bool active { get { return m_Active && !done && !wasCanceled; } set { m_Active = value; } }
-		public TouchScreenKeyboardType type { get; private set; }
-		public bool secure { get; private set; }
+		public bool active { get { return m_Active && !done; } set { m_Active = value; } }
 
-		public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default, true, false, false, false); }
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert)
 		{
-			Opened = new TouchScreenKeyboard { text = text ?? "", type = keyboardType, secure = secure };
+			Opened = new TouchScreenKeyboard { text = text ?? "" };
 			Debug.Log("[Keyboard] open (" + keyboardType + (secure ? ", secure" : "") + ")");
 			return Opened;
 		}

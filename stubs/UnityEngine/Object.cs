@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal int m_Id = ++s_NextId;
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
-		public int GetInstanceID() { return m_Id; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -28,9 +27,8 @@ namespace UnityEngine
 		public override int GetHashCode() { return m_Id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
+		public static Object Instantiate(Object original) { return Cloner.Clone(original); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
@@ -63,7 +61,7 @@ namespace UnityEngine
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly Engine = typeof(Object).Assembly;
 
-		public static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		public static Object Clone(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			Component comp = original as Component;
@@ -82,8 +80,8 @@ namespace UnityEngine
 			foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
 			foreach (var p in pairs) p.Value.OnCloned();
 			root.name = source.name + "(Clone)";
-			root.transform.localPosition = position ?? source.transform.position;
-			root.transform.localRotation = rotation ?? source.transform.rotation;
+			root.transform.localPosition = source.transform.position;
+			root.transform.localRotation = source.transform.rotation;
 			UnityEngine.Engine.Created(root);
 			return comp != null ? map[comp] : root;
 		}

@@ -19,17 +19,14 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 		public float distance { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.GetComponent<Rigidbody>(); } }
 	}
 
 	public class Collider : Component
 	{
 		internal bool m_Enabled = true;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isTrigger { get; set; }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
@@ -55,34 +52,17 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh { get; set; }
-		public override Bounds bounds
-		{
-			get
-			{
-				Mesh m = sharedMesh;
-				if (m == null) { MeshFilter mf = GetComponent<MeshFilter>(); m = mf != null ? mf.sharedMesh : null; }
-				return m == null ? base.bounds : Geometry.WorldBounds(transform, m.bounds.center, m.bounds.size);
-			}
-		}
-	}
-
 	public sealed class Rigidbody : Component
 	{
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
-		public float mass { get; set; } = 1f;
-		public Vector3 velocity { get; set; }
-		// No simulation: forces change the velocity once, as an impulse would.
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime; }
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
+		// No simulation: forces are only summed.
+		internal Vector3 m_Force;
+		public void AddForce(Vector3 force) { m_Force += force; }
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { m_Force += force; }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
 		{
-			Vector3 d = transform.position - explosionPosition;
-			float k = explosionRadius > 0 ? Mathf.Clamp01(1 - d.magnitude / explosionRadius) : 1;
-			AddForce(d.normalized * explosionForce * k);
+			m_Force += (transform.position - explosionPosition).normalized * explosionForce;
 		}
 	}
 
@@ -125,9 +105,7 @@ namespace UnityEngine
 				}
 				if (miss || axis < 0 || tEnter > maxDistance || tEnter >= best) continue;
 				best = tEnter;
-				Vector3 n = Vector3.zero;
-				n[axis] = dir[axis] > 0 ? -1 : 1;
-				hitInfo = new RaycastHit { collider = c, point = origin + dir * tEnter, normal = n, distance = tEnter };
+				hitInfo = new RaycastHit { collider = c, point = origin + dir * tEnter, distance = tEnter };
 			}
 			return hitInfo.collider != null;
 		}

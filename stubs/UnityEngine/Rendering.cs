@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool m_Enabled = true, m_Visible, m_Instanced;
 		Material m_Material;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Visible; } }
 		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; m_Instanced = false; } }
 		// Like Unity, the first use of .material gives this renderer its own copy of the shared material.
 		public Material material
@@ -30,7 +29,7 @@ namespace UnityEngine
 			get
 			{
 				MeshFilter mf = GetComponent<MeshFilter>();
-				Bounds local = mf != null && mf.sharedMesh != null ? mf.sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.zero);
+				Bounds local = mf != null && mf.mesh != null ? mf.mesh.bounds : new Bounds(Vector3.zero, Vector3.zero);
 				return Geometry.WorldBounds(transform, local.center, local.size);
 			}
 		}
@@ -102,7 +101,6 @@ namespace UnityEngine
 	public sealed class MeshFilter : Component
 	{
 		public Mesh mesh { get; set; }
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	public sealed class Font : Object
@@ -125,13 +123,13 @@ namespace UnityEngine
 		public Texture texture { get; set; }
 		public Color color { get; set; } = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset { get; set; }
-		public Rect GetScreenRect()
+		Rect ScreenRect()
 		{
 			Vector3 p = transform.position, s = transform.localScale;
 			float w = s.x * Screen.width, h = s.y * Screen.height;
 			return new Rect(p.x * Screen.width - w / 2 + pixelInset.x, p.y * Screen.height - h / 2 + pixelInset.y, w + pixelInset.width, h + pixelInset.height);
 		}
-		public bool HitTest(Vector3 screenPosition) { return isActiveAndEnabled && GetScreenRect().Contains(screenPosition); }
+		public bool HitTest(Vector3 screenPosition) { return isActiveAndEnabled && ScreenRect().Contains(screenPosition); }
 		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 	}
 
