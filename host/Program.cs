@@ -99,6 +99,24 @@ public static class Program
 			case "print":
 				Console.WriteLine("[Host] " + arg + ": " + TextOf(arg));
 				break;
+			case "aim":
+				Player.Aim(arg);
+				break;
+			case "fire":
+				Player.Fire();
+				break;
+			case "reload":
+				Player.Reload();
+				break;
+			case "pause":
+				Player.Pause();
+				break;
+			case "answer":
+				if (!Prime31.EtceteraAndroid.AnswerDialog(arg))
+					Console.WriteLine("[Host] the open dialog has no button \"" + arg + "\": " + string.Join(", ", Prime31.EtceteraAndroid.OpenDialogButtons));
+				else
+					EngineHost.Step();
+				break;
 			case "quit":
 				return false;
 			default:

@@ -17,6 +17,8 @@ public static partial class Scenes
 		{
 			{ "Splash", Splash },
 			{ "MainMenu", MainMenu },
+			{ "GamePlay", GamePlay },
+			{ "NightGamePlay", NightGamePlay },
 		};
 		foreach (string name in Names)
 		{

@@ -724,7 +724,7 @@ public class InGameUIHandler : MonoBehaviour
 		vibrateButton = temp;
 		iTween.ShakePosition (temp, iTween.Hash("x",0.2f,
 		                                        "time",0.5f,
-		                                        "isigonretimescale",true));
+		                                        "ignoretimescale",true));
 		// The 0.55 s stop comes a little after the 0.5 s shake, so the lock returns to rest.
 		StartCoroutine(StopVibrateLock(0.55f));
 		
