@@ -25,6 +25,7 @@ public static partial class Scenes
 		global::MainMenu menu = cam.AddComponent<global::MainMenu>();
 		menu.MenuScreenArr = new[] { MainMenuScreen(), OptionsScreen(), HighScoreScreen(), StoreScreen(),
 			ZoneSelectionScreen(), LevelSelectionScreen(), GunSelectionScreen(), TutorialScreen(), CreditsScreen() };
+		ProfilePanel(menu.MenuScreenArr[1]);
 		foreach (GameObject screen in menu.MenuScreenArr)
 			EngineHost.MakePrefab(screen);
 		menu.currObj = (GameObject)UnityEngine.Object.Instantiate(menu.MenuScreenArr[0]);

@@ -117,6 +117,13 @@ public static class Program
 				else
 					EngineHost.Step();
 				break;
+			case "background":
+				// The phone leaves the game for S seconds of real time (the resume ad counts real time).
+				EngineHost.SendApplicationPause(true);
+				System.Threading.Thread.Sleep(TimeSpan.FromSeconds(double.Parse(arg, CultureInfo.InvariantCulture)));
+				EngineHost.SendApplicationPause(false);
+				EngineHost.Step();
+				break;
 			case "quit":
 				return false;
 			default:

@@ -19,6 +19,9 @@ public static partial class Scenes
 			{ "MainMenu", MainMenu },
 			{ "GamePlay", GamePlay },
 			{ "NightGamePlay", NightGamePlay },
+			{ "VideoPlay", VideoPlay },
+			{ "ProfileUI", ProfileUI },
+			{ "ProfileUILandscape", ProfileUI },
 		};
 		foreach (string name in Names)
 		{
@@ -34,7 +37,7 @@ public static partial class Scenes
 
 	// The first scene: Splash (goes on to MainMenu), PGS with its camera, LoadXML, and the ad
 	// managers on one object kept across scenes (AdCallManager keeps itself; AdIDManager's
-	// configuration request and AdCallManager's calls run later). APIKEY stays empty: no ad server.
+	// configuration request and AdCallManager's calls run later). APIKEY points at the ad-config stand-in.
 	static void Splash()
 	{
 		new GameObject("Splash").AddComponent<global::Splash>();
@@ -48,7 +51,7 @@ public static partial class Scenes
 		ads.AddComponent<GoogleMobileAdsScript>();
 		ads.AddComponent<AdsManager>();
 		ads.AddComponent<AppLovinAdsScript>();
-		ads.AddComponent<AdIDManager>().APIKEY = string.Empty;
+		ads.AddComponent<AdIDManager>().APIKEY = Program.Server.BaseUrl + GameServer.AdConfigPath;
 		ads.AddComponent<AdCallManager>();
 		Sound();
 	}

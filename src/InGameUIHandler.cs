@@ -1092,9 +1092,9 @@ public class InGameUIHandler : MonoBehaviour
 				EtceteraAndroid.showAlert("Sorry","Please check your Internet Connection...!!!","OK");		
 			}
 			else{
-				// Restore sets the product to this literal ID instead of a productIDs entry, and
-				// marks the event as a restore for the purchase handler.
-				string str = "removeads.frogflies";
+				// Restore asks for the remove-ads product and marks the event as a restore for the
+				// purchase handler.
+				string str = StoreScript.productIDs[5];
 				if(!MainMenu.isRemoveAddsPurchased){
 					MainMenu.isRestoreEvent = true;
 					StoreScript.isClickOnAds = true; 

@@ -870,6 +870,7 @@ public class MainMenu : MonoBehaviour
                 Debug.Log(arg.Container.transform.parent.gameObject.name);
                 break;
             case "Profile":
+                ProfileMainMenu.Instance.OnProfile();
                 Debug.Log(arg.Container.transform.parent.gameObject.name);
                 break;
             case "SFXSound":
@@ -1469,7 +1470,7 @@ public class MainMenu : MonoBehaviour
                         // isClickOnAds mark it for StoreScript.
                         isRestoreEvent = true;
                         StoreScript.isClickOnAds = true;
-                        StoreScript.product = "removeads.frogflies";
+                        StoreScript.product = StoreScript.productIDs[5];
                         GoogleIAB.queryInventory(StoreScript.productIDs);
                     }
                     else

@@ -380,7 +380,7 @@ public class StoreScript : MonoBehaviour
                 MonoBehaviour.print("removead already purchased===========>");
             }
         }
-        if (purchases.Count > 0 && StoreScript.isClickOnAds)
+        if (purchases.Exists(p => p.productId == productIDs[5]) && StoreScript.isClickOnAds)
         {
             PlayerPrefs.SetString("RemoveAdds", "Purchased");
             MainMenu.isRemoveAddsPurchased = true;

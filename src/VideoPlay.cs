@@ -21,12 +21,14 @@ public class VideoPlay : MonoBehaviour {
 #endif
 
             case SplashType.SPLASH_ANIMATION:
+                Invoke("LoadMenu", 3f);
                 break;
         }
 	}
 
     void LoadMenu()
     {
+        IsSplashCompleted = true;
     }
 
 	// Update is called once per frame

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -8,19 +7,9 @@ public class BootTests : EngineTest
 	[Fact]
 	public void SplashStartRequestsMainMenu()
 	{
-		var requested = new List<string>();
-		System.Action<string> record = requested.Add;
-		EngineHost.SceneRequested += record;
-		try
-		{
-			Application.LoadLevel("Splash");
-			EngineHost.Run(2);
-		}
-		finally
-		{
-			EngineHost.SceneRequested -= record;
-		}
-		Assert.Equal(new[] { "Splash", "MainMenu" }, requested);
+		Application.LoadLevel("Splash");
+		EngineHost.Run(2);
+		Assert.Equal(new[] { "Splash", "MainMenu" }, Requested);
 		Assert.True(Splash.IsFromSplash);
 	}
 

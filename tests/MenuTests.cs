@@ -12,23 +12,6 @@ using Xunit;
 /// </summary>
 public class MenuTests : EngineTest
 {
-	readonly List<string> requested = new List<string>();
-	readonly StringWriter log = new StringWriter();
-	readonly TextWriter console = Console.Out;
-
-	public MenuTests()
-	{
-		EngineHost.SceneRequested += requested.Add;
-		Console.SetOut(log);
-	}
-
-	public override void Dispose()
-	{
-		EngineHost.SceneRequested -= requested.Add;
-		Console.SetOut(console);
-		base.Dispose();
-	}
-
 	string GameInfo { get { return Path.Combine(DataPath, "GameInfo.xml"); } }
 
 	// Zone and level unlocked, coins; every level before that scored 100, 101, ... with 3 stars.
@@ -75,11 +58,11 @@ public class MenuTests : EngineTest
 	public void LaunchReadsTheConfigurationAndOpensTheMainMenu()
 	{
 		Boot();
-		Assert.Equal(new[] { "Splash", "MainMenu" }, requested);
+		Assert.Equal(new[] { "Splash", "MainMenu" }, Requested);
 		Assert.Equal("GunSlinger", _PGS.ApplicationName);
 		Assert.Equal("gs.removeads", LoadXML.InAppInfo[5].ID_Android);
 		Assert.Equal("AdMob", LoadXML.AdMobInfo.Name);
-		Assert.Contains("[Flurry] session started", log.ToString());
+		Assert.Contains("[Flurry] session started", Log.ToString());
 		Assert.Equal("MainMenuScreen", Shown());
 		Assert.True(File.Exists(GameInfo));
 		Assert.Equal("0", Program.TextOf("Coins"));
@@ -140,7 +123,7 @@ public class MenuTests : EngineTest
 		Tap("Zone5");
 		Assert.Equal("ZONE 5 LEVELS", Program.TextOf("Title"));
 		Tap("Level1");
-		Assert.Equal("NightGamePlay", requested[requested.Count - 1]);
+		Assert.Equal("NightGamePlay", Requested[Requested.Count - 1]);
 		Assert.Equal(4, LevelManager.SelectedZone);
 	}
 
@@ -159,9 +142,9 @@ public class MenuTests : EngineTest
 		AdIDManager.instance.fanData.FanType = "0";
 		Tap("Level2");
 		Assert.Equal(3, PlayerPrefs.GetInt("AdUnlockLevels"));
-		Assert.Equal(new[] { "Splash", "MainMenu" }, requested);
+		Assert.Equal(new[] { "Splash", "MainMenu" }, Requested);
 		Tap("Level2");
-		Assert.Equal("GamePlay", requested[requested.Count - 1]);
+		Assert.Equal("GamePlay", Requested[Requested.Count - 1]);
 		Assert.Equal(2, LevelManager.SelectedLevel);
 	}
 
@@ -179,7 +162,7 @@ public class MenuTests : EngineTest
 		Assert.Equal("213", Program.TextOf("TotalScore"));
 		Assert.True(Visible("LeftButton"));
 		Tap("GameCenter");
-		Assert.Contains("[PlayGames] leaderboards shown", log.ToString());
+		Assert.Contains("[PlayGames] leaderboards shown", Log.ToString());
 	}
 
 	[Fact]
@@ -239,7 +222,7 @@ public class MenuTests : EngineTest
 	{
 		Boot();
 		Tap("Share");
-		Assert.Contains("[Share] ShareWith..", log.ToString());
+		Assert.Contains("[Share] ShareWith..", Log.ToString());
 		Assert.False(EngineHost.QuitRequested);
 		AdIDManager.instance.crashData.crashOnShare = "1";
 		Tap("Share");

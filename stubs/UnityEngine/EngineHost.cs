@@ -79,6 +79,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			foreach (MonoBehaviour mb in s_Behaviours.ToArray()) if (mb.m_Live) { mb.m_Live = false; Message(mb, "OnDisable", null, false); }
 			foreach (GameObject go in s_Objects.ToArray())
 			{
 				go.m_Destroyed = true;

@@ -88,6 +88,7 @@ namespace IxlaVel.Gaming.Engine
                 SceneName = "ProfileUILandscape";
             }
             PromoFileName = VideoName;
+            VideoType = PromoType;
             SceneToLoad = NextScene;
            // Cam must be assigned in the inspector or Awake throws here.
            MainAspectRatio=Cam.aspect;
@@ -158,6 +159,7 @@ namespace IxlaVel.Gaming.Engine
                     IsFBLoaded = true;
                 }
                 IsLoadGame = true;
+                GotoGame();
             }
             
         }

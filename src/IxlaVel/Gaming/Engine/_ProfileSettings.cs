@@ -206,19 +206,19 @@ namespace IxlaVel.Gaming.Engine
 								for(int i = 0; i < CreateProfile.EMailID.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.EMailID.ToCharArray()[i]) > 255)
-										CreateProfile.EMailID.Remove(i, 1);
+										CreateProfile.EMailID = CreateProfile.EMailID.Remove(i--, 1);
 								}
 
 								for(int i = 0; i < CreateProfile.Password.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.Password.ToCharArray()[i]) > 255)
-										CreateProfile.Password.Remove(i, 1);
+										CreateProfile.Password = CreateProfile.Password.Remove(i--, 1);
 								}
 								
 								for(int i = 0; i < CreateProfile.RetypePassword.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.RetypePassword.ToCharArray()[i]) > 255)
-										CreateProfile.RetypePassword.Remove(i, 1);
+										CreateProfile.RetypePassword = CreateProfile.RetypePassword.Remove(i--, 1);
 								}
 								
 								// These checks run in a fixed order, and only the first failure is
@@ -338,31 +338,31 @@ namespace IxlaVel.Gaming.Engine
 								for(int i = 0; i < CreateProfile.EMailID.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.EMailID.ToCharArray()[i]) > 255)
-										CreateProfile.EMailID.Remove(i, 1);
+										CreateProfile.EMailID = CreateProfile.EMailID.Remove(i--, 1);
 								}
 
 								for(int i = 0; i < CreateProfile.Password.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.Password.ToCharArray()[i]) > 255)
-										CreateProfile.Password.Remove(i, 1);
+										CreateProfile.Password = CreateProfile.Password.Remove(i--, 1);
 								}
 								
 								for(int i = 0; i < CreateProfile.RetypePassword.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.RetypePassword.ToCharArray()[i]) > 255)
-										CreateProfile.RetypePassword.Remove(i, 1);
+										CreateProfile.RetypePassword = CreateProfile.RetypePassword.Remove(i--, 1);
 								}
 								
 								for(int i = 0; i < CreateProfile.FirstName.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.FirstName.ToCharArray()[i]) > 255)
-										CreateProfile.FirstName.Remove(i, 1);
+										CreateProfile.FirstName = CreateProfile.FirstName.Remove(i--, 1);
 								}
 								
 								for(int i = 0; i < CreateProfile.LastName.Length; i++)
 								{
 									if(System.Convert.ToInt32(CreateProfile.LastName.ToCharArray()[i]) > 255)
-										CreateProfile.LastName.Remove(i, 1);
+										CreateProfile.LastName = CreateProfile.LastName.Remove(i--, 1);
 								}
 
 

@@ -26,6 +26,11 @@ namespace ZalraVio.Gaming.Engine
 		public string ServiceKey = string.Empty;
 
 		/// <summary>
+		/// The service base URL when Service is None (a server of one's own).
+		/// </summary>
+		public string ServiceURL = string.Empty;
+
+		/// <summary>
 		/// The service base URL.
 		/// </summary>
 		private string serviceBaseURL = string.Empty;
@@ -35,6 +40,7 @@ namespace ZalraVio.Gaming.Engine
 		/// </summary>
 		private void Start()
 		{
+			this.serviceBaseURL = this.ServiceURL;
 			if (Service == IxlaVel.Gaming.Engine.WebServiceMode.Development)
 			{
 				this.serviceBaseURL = "https://staging.example/webservices/api.php";

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using IxlaVel.Gaming.Engine;
+using Prime31;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Profile and framework jobs (jobs.md 23-30): the profile scene typed into as a player, the web
+/// service stand-in, the save files, the message box and the language texts.
+/// </summary>
+public class ProfileTests : EngineTest
+{
+	public ProfileTests()
+	{
+		_PGS.IsLoadGame = _PGS.IsProfileChangeCall = _PGS.IsLoginForScreen = false;
+	}
+
+	// Launch (PGS reads the saved profile), then the profile scene as the options' Log In opens it.
+	void OpenProfileScene()
+	{
+		Application.LoadLevel("Splash");
+		EngineHost.Run(3);
+		Application.LoadLevel("ProfileUILandscape");
+		EngineHost.Run(2);
+	}
+
+	static void Play(params string[] commands)
+	{
+		foreach (string command in commands)
+			Program.Run(command);
+	}
+
+	[Fact]
+	public void SignUpThenLogInAgainstTheServer()
+	{
+		OpenProfileScene();
+		Play("tap 02_Note", "tap BGFName", "type Robin", "tap BGLName", "type Hood", "tap BGEMail", "type robin.t@example.com",
+			"tap BGPassword", "type arrow1", "tap BGRetypePassword", "type arrow1", "tap 09_Submit");
+		Assert.EndsWith(": Please verify your e-mail address. Send the verification e-mail again?", EtceteraAndroid.OpenDialogText);
+		Play("answer Cancel");
+		string mail = Program.Server.Mailbox.FindLast(m => m.StartsWith("robin.t@example.com"));
+		Assert.Equal("{\"code\":\"120\"}", new WWW(mail.Substring(mail.IndexOf("http"))).text);
+
+		Play("tap BGEMailLI", "type robin.t@example.com", "tap BGPasswordLI", "type arrow1", "tap 06_Log In", "frames 2");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal("LOGIN", _PGS.CurrentProfile.Status);
+		Assert.Equal("Robin", _PGS.CurrentProfile.FirstName);
+		Assert.NotEmpty(_PGS.CurrentProfile.UserID);
+	}
+
+	[Fact]
+	public void AnEmptyEMailShowsItsMessageAndCallsNoServer()
+	{
+		OpenProfileScene();
+		Play("tap 02_Note", "tap BGFName", "type Robin", "tap BGLName", "type Hood", "tap 09_Submit");
+		Assert.EndsWith(": Please enter your e-mail address.", EtceteraAndroid.OpenDialogText);
+		Assert.DoesNotContain("WebServiceManager::", Log.ToString());
+	}
+
+	[Fact]
+	public void ASavedLoginSkipsTheFormAndLoadsNextScene()
+	{
+		Application.LoadLevel("Splash");
+		EngineHost.Run(3);
+		_PGS.CurrentProfile = new Profile { FirstName = "Alex", EMailID = "alex@example.com", RegType = "Facebook", IsVerified = "Yes", Status = "LOGIN" };
+		_PGS.SaveLoginInformation();
+		Requested.Clear();
+
+		Application.LoadLevel("Splash");
+		EngineHost.Run(4);
+		Assert.Equal(new[] { "Splash", "MainMenu", "ProfileUILandscape", "MainMenu" }, Requested);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Null(TouchScreenKeyboard.Opened);
+		Assert.Equal("Profile", _PGS.MLProfileMessageBoxTitle);
+	}
+
+	[Fact]
+	public void TheSavedProfileFileIsNotPlainTextAndLoadsBack()
+	{
+		Application.LoadLevel("Splash");
+		EngineHost.Run(1);
+		_PGS.CurrentProfile = new Profile { FirstName = "Robin", EMailID = "robin@example.com", Status = "LOGIN" };
+		Assert.True(_PGS.SaveLoginInformation());
+		string saved = File.ReadAllText(Path.Combine(DataPath, "GameAnaxDetail.xml"));
+		Assert.DoesNotContain("Robin", saved);
+		Assert.DoesNotContain("<", saved);
+
+		_PGS.CurrentProfile = new Profile();
+		Assert.True(_PGS.LoadLoginInformation());
+		Assert.Equal("Robin", _PGS.CurrentProfile.FirstName);
+		Assert.Equal("robin@example.com", _PGS.CurrentProfile.EMailID);
+	}
+
+	[Fact]
+	public void TheMessageBoxReturnsTheTappedButtonsResult()
+	{
+		OpenProfileScene();
+		Play("tap ShowMessage", "frames 1");
+		Assert.True(GameEngine.IsMessageOn);
+		MessageButton no = Array.Find(UnityEngine.Object.FindObjectOfType<MessageBox>().GetComponentsInChildren<MessageButton>(), b => b.Text == "No");
+		Vector3 point = GameObject.FindWithTag("GUICamera").GetComponent<Camera>().WorldToScreenPoint(no.transform.position);
+		string at = Mathf.RoundToInt(point.x) + " " + Mathf.RoundToInt(point.y);
+		Play("drag " + at + " " + at + " 1", "frames 1");
+		Assert.Contains("[Jobs] message box answered: No", Log.ToString());
+		Assert.False(GameEngine.IsMessageOn);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<MessageBox>());
+	}
+
+	[Fact]
+	public void GetRegionalTextFallsBackToEnglish()
+	{
+		Assert.Equal("Please enter a password.", MultilingualManager.GetRegionalText("203", "French").Message);
+		Assert.Equal(MultilingualManager.GetRegionalText("203").Message, MultilingualManager.GetRegionalText("203", string.Empty).Message);
+	}
+}
