@@ -28,28 +28,22 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 /// <summary>
 /// As Singleton, but creates a GameObject holding T when none exists and keeps it across scenes.
 /// </summary>
-public class SingletonAuto<T> : MonoBehaviour where T : MonoBehaviour
+public class SingletonAuto<T> : Singleton<T> where T : MonoBehaviour
 {
-    private static T me;
-
-    public static T Me
+    public static new T Me
     {
         get
         {
-            if (me == null)
+            if (Singleton<T>.Me == null)
             {
-                me = Object.FindObjectOfType<T>();
+                Singleton<T>.Me = new GameObject(typeof(T).Name).AddComponent<T>();
+                DontDestroyOnLoad(Singleton<T>.Me.gameObject);
             }
-            if (me == null)
-            {
-                me = new GameObject(typeof(T).Name).AddComponent<T>();
-                DontDestroyOnLoad(me.gameObject);
-            }
-            return me;
+            return Singleton<T>.Me;
         }
         protected set
         {
-            me = value;
+            Singleton<T>.Me = value;
         }
     }
 }
