@@ -41,9 +41,5 @@ public class SingletonAuto<T> : Singleton<T> where T : MonoBehaviour
             }
             return Singleton<T>.Me;
         }
-        protected set
-        {
-            Singleton<T>.Me = value;
-        }
     }
 }

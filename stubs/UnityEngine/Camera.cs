@@ -13,11 +13,8 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float depth { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public Rect pixelRect
-		{
-			get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); }
-		}
+		// The camera draws to the whole screen.
+		Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 		public float aspect
 		{
 			get { Rect p = pixelRect; return m_Aspect > 0 ? m_Aspect : p.height > 0 ? p.width / p.height : 1f; }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true, m_DontDestroy, m_Prefab;
 		readonly Transform m_Transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		public GameObject(string name, params Type[] components) : this(name)
 		{
@@ -45,7 +44,6 @@ namespace UnityEngine
 			m_ActiveSelf = value;
 			Engine.ActiveChanged(this);
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -93,21 +91,15 @@ namespace UnityEngine
 				if (!child.m_Destroyed) Collect(child.gameObject, type, includeInactive, list);
 		}
 
-		public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, true, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options); }
-		public void BroadcastMessage(string methodName) { Broadcast(methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { Broadcast(methodName, parameter, true, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Broadcast(methodName, parameter, true, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { Broadcast(methodName, null, false, options); }
-		void Broadcast(string methodName, object value, bool hasValue, SendMessageOptions options)
+		public void BroadcastMessage(string methodName)
 		{
 			bool received = false;
 			foreach (Transform t in GetComponentsInChildren<Transform>())
-				received |= Engine.Send(t.gameObject, methodName, value, hasValue, SendMessageOptions.DontRequireReceiver);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+				received |= Engine.Send(t.gameObject, methodName, null, false, SendMessageOptions.DontRequireReceiver);
+			if (!received) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)

@@ -50,6 +50,5 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { object v; return s_Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (s_Values.Remove(key)) Save(); }
-		public static void DeleteAll() { s_Values.Clear(); Save(); }
 	}
 }

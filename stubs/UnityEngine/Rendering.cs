@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool m_Enabled = true, m_Visible, m_Instanced;
 		Material m_Material;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; m_Instanced = false; } }
 		// Like Unity, the first use of .material gives this renderer its own copy of the shared material.
 		public Material material
 		{
@@ -43,53 +42,23 @@ namespace UnityEngine
 		readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
 		internal Material(string name) { this.name = name; }
 		public Material(Material source) { name = source.name; foreach (var kv in source.m_Values) m_Values[kv.Key] = kv.Value; }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Color color { get { return Get("_Color", Color.white); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return Get<Texture>("_MainTex", null); } set { m_Values["_MainTex"] = value; } }
 		public Vector2 mainTextureOffset { get { return Get("_MainTex_ST_Offset", Vector2.zero); } set { m_Values["_MainTex_ST_Offset"] = value; } }
 		public void SetColor(string propertyName, Color color) { m_Values[propertyName] = color; }
-		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
 		public void SetFloat(string propertyName, float value) { m_Values[propertyName] = value; }
-		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
 		T Get<T>(string key, T fallback) { object v; return m_Values.TryGetValue(key, out v) && v is T ? (T)v : fallback; }
 	}
 
-	public class Texture : Object
-	{
-		internal int m_Width, m_Height;
-		public virtual int width { get { return m_Width; } set { m_Width = value; } }
-		public virtual int height { get { return m_Height; } set { m_Height = value; } }
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { m_Width = width; m_Height = height; }
-		// Reads the size from PNG or JPEG data; false when the bytes are not an image.
+		public Texture2D(int width, int height) { }
+		// True for PNG or JPEG data; nothing is drawn, so the pixels are not kept.
 		public bool LoadImage(byte[] data)
 		{
-			if (data == null || data.Length < 24) return false;
-			if (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
-			{
-				m_Width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-				m_Height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
-				return true;
-			}
-			if (data[0] == 0xFF && data[1] == 0xD8)
-			{
-				for (int i = 2; i + 8 < data.Length;)
-				{
-					if (data[i] != 0xFF) { i++; continue; }
-					byte marker = data[i + 1];
-					int length = (data[i + 2] << 8) | data[i + 3];
-					if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
-					{
-						m_Height = (data[i + 5] << 8) | data[i + 6];
-						m_Width = (data[i + 7] << 8) | data[i + 8];
-						return true;
-					}
-					i += 2 + length;
-				}
-			}
-			return false;
+			return data != null && data.Length > 3 && ((data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G') || (data[0] == 0xFF && data[1] == 0xD8));
 		}
 	}
 
@@ -130,7 +99,6 @@ namespace UnityEngine
 			return new Rect(p.x * Screen.width - w / 2 + pixelInset.x, p.y * Screen.height - h / 2 + pixelInset.y, w + pixelInset.width, h + pixelInset.height);
 		}
 		public bool HitTest(Vector3 screenPosition) { return isActiveAndEnabled && ScreenRect().Contains(screenPosition); }
-		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 	}
 
 	static class Geometry

@@ -4,25 +4,9 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
+	/// <summary>Banner size, only passed through (BannerView's parameter type).</summary>
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize(320, 50);
-		public static readonly AdSize SmartBanner = new AdSize(0, 0);
-
-		public AdSize(int width, int height)
-		{
-			Width = width;
-			Height = height;
-		}
-
-		public int Width { get; private set; }
-
-		public int Height { get; private set; }
-
-		public override string ToString()
-		{
-			return Width == 0 ? "smart banner" : Width + "x" + Height;
-		}
 	}
 
 	public class AdRequest

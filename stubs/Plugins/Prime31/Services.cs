@@ -9,9 +9,6 @@ namespace Prime31
 {
 	public static class PlayGameServices
 	{
-		/// <summary>Scores submitted to leaderboards: (leaderboard id, score), oldest first.</summary>
-		public static readonly List<(string leaderboardId, long score)> SubmittedScores = new List<(string leaderboardId, long score)>();
-
 		public static void authenticate()
 		{
 			Debug.Log("[PlayGames] sign-in");
@@ -29,7 +26,6 @@ namespace Prime31
 
 		public static void submitScore(string leaderboardId, long score)
 		{
-			SubmittedScores.Add((leaderboardId, score));
 			Debug.Log("[PlayGames] score " + score + " -> " + leaderboardId);
 		}
 

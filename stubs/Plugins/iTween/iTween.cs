@@ -13,9 +13,6 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType
 	{
-		easeInQuad,
-		easeOutQuad,
-		easeInOutQuad,
 		easeOutExpo,
 		easeInOutExpo,
 		linear,
@@ -227,9 +224,8 @@ public class iTween : MonoBehaviour
 				for (int i = 0; i < count; i++)
 				{
 					Color c = guiTexture != null ? guiTexture.color : renderers[i].material.color;
-					Color target = args.Contains("color") ? (Color)args["color"] : c;
 					fromColors[i] = c;
-					toColors[i] = new Color(Float(args, "r", target.r), Float(args, "g", target.g), Float(args, "b", target.b), Float(args, "a", target.a));
+					toColors[i] = new Color(Float(args, "r", c.r), Float(args, "g", c.g), Float(args, "b", c.b), Float(args, "a", c.a));
 				}
 				if (count > 0)
 				{
@@ -289,12 +285,6 @@ public class iTween : MonoBehaviour
 	{
 		switch (type)
 		{
-			case EaseType.easeInQuad:
-				return p * p;
-			case EaseType.easeOutQuad:
-				return p * (2f - p);
-			case EaseType.easeInOutQuad:
-				return p < 0.5f ? 2f * p * p : 1f - (2f - 2f * p) * (2f - 2f * p) / 2f;
 			case EaseType.easeOutExpo:
 				return p >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * p);
 			case EaseType.easeInOutExpo:
