@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static Scenes;
 
 /// <summary>
 /// The level scenes. The gameplay camera stands at (0, 2, 0) looking along +z at the levels
@@ -59,17 +60,17 @@ static class GamePlayBuilder
 		reload.SetActive(false);
 		Transform bullets = Node("BulletHUD", hud, 6, -4, 0).transform;
 		Transform bulletText = Node("BulletText", bullets, 0, 0.8f, 0).transform;
-		Label("TotalBullets", bulletText, 0.5f, 0, "");
-		Label("CurrBullets", bulletText, -0.5f, 0, "");
-		Label("PurchasedBullet", bullets, 2, 0, "");
+		Text("TotalBullets", bulletText, 0.5f, 0, "");
+		Text("CurrBullets", bulletText, -0.5f, 0, "");
+		Text("PurchasedBullet", bullets, 2, 0, "");
 		Transform chambers = Node("Bullets", Node("GunCircle", bullets, 0, 0, 0).transform, 0, 0, 0).transform;
 		for (int i = 1; i <= 6; i++)
 			Node("Bullet_" + i, chambers, 0.5f * (float)Math.Sin(i * Math.PI / 3), 0.5f * (float)Math.Cos(i * Math.PI / 3), 0, typeof(MeshRenderer));
 		Transform timerBox = Node("TimerBox", hud, 0, 4.3f, 0).transform;
-		exSpriteFont timer = Label("Timer", timerBox, 0, 0, "");
+		exSpriteFont timer = Text("Timer", timerBox, 0, 0, "");
 		timer.gameObject.AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sounds/Tick");
 		Node("Label", timerBox, 0, 0, 0.01f, typeof(MeshRenderer));
-		exSpriteFont resume = Label("ResumeTimer", hud, 0, 0, "3");
+		exSpriteFont resume = Text("ResumeTimer", hud, 0, 0, "3");
 		resume.GetComponent<Renderer>().enabled = false;
 		Transform scoreBar = Node("ScoreBar", hud, -3, 4.3f, 0).transform;
 		GameObject progress = Node("ProgressBar", scoreBar, 0, 0, 0, typeof(MeshRenderer));
@@ -78,7 +79,7 @@ static class GamePlayBuilder
 		Transform stars = Node("Stars", scoreBar, 0, 0.4f, 0).transform;
 		for (int i = 1; i <= 3; i++)
 		{
-			Label("Score" + i, scoreTexts, i - 2, 0, "");
+			Text("Score" + i, scoreTexts, i - 2, 0, "");
 			Node("GStar" + i, stars, i - 2, 0, 0, typeof(MeshRenderer)).SetActive(false);
 		}
 
@@ -250,13 +251,6 @@ static class GamePlayBuilder
 		return EngineHost.MakePrefab(new GameObject(name));
 	}
 
-	static exSpriteFont Label(string name, Transform parent, float x, float y, string text)
-	{
-		exSpriteFont label = Node(name, parent, x, y, 0, typeof(MeshRenderer), typeof(exSpriteFont)).GetComponent<exSpriteFont>();
-		label.text = text;
-		return label;
-	}
-
 	static GameObject Pad(string name)
 	{
 		GameObject pad = new GameObject(name, typeof(GUITexture));
@@ -278,7 +272,7 @@ static class GamePlayBuilder
 		button.EventName = eventName;
 		button.Layer = layer;
 		button.Cam = cam;
-		Label("Text", holder.transform, 0, 0, name);
+		Text("Text", holder.transform, 0, 0, name);
 		return holder;
 	}
 
@@ -295,7 +289,7 @@ static class GamePlayBuilder
 		{
 			Transform bar = Node("CoinBar", screen.transform, 0, 4.2f, 0).transform;
 			SetCoinValue value = screen.AddComponent<SetCoinValue>();
-			value.TextObj = Label("Coins", bar, 0, 0, "");
+			value.TextObj = Text("Coins", bar, 0, 0, "");
 			value.StoreButton = Node("StoreButton", bar, 1, 0, 0, typeof(MeshRenderer)).transform;
 		}
 		return screen;
@@ -311,9 +305,9 @@ static class GamePlayBuilder
 		GameObject screen = UIScreen(name, "GameOverClickEvent", cam, true, buttons);
 		if (Child(screen, "Buttons/BuyOneBullet") != null)
 		{
-			Label("Bullets", Child(screen, "Buttons/BuyOneBullet"), 0, -0.5f, "");
-			Label("Bullets", Child(screen, "Buttons/BuyBullets24"), 0, -0.5f, "");
-			Label("Bullet Text", Child(screen, "Buttons/Buy24Bullets"), 0, -0.5f, "");
+			Text("Bullets", Child(screen, "Buttons/BuyOneBullet"), 0, -0.5f, "");
+			Text("Bullets", Child(screen, "Buttons/BuyBullets24"), 0, -0.5f, "");
+			Text("Bullet Text", Child(screen, "Buttons/Buy24Bullets"), 0, -0.5f, "");
 		}
 		return EngineHost.MakePrefab(screen);
 	}
@@ -340,10 +334,10 @@ static class GamePlayBuilder
 			anim.clips[i] = Resources.Load<AudioClip>("Sounds/Win" + i);
 		Transform texts = Node("ScoreTexts", screen.transform, 0, 1, 0).transform;
 		foreach (string label in new[] { "LevelScore", "TimeBonus", "TotalScore" })
-			Label(label, texts, 0, -texts.childCount, "0");
+			Text(label, texts, 0, -texts.childCount, "0");
 		Transform box = Node("TextBox", screen.transform, 5, 1, 0).transform;
-		Label("Coins", box, 0, 0, "0");
-		Label("Bullets", box, 0, -1, "0");
+		Text("Coins", box, 0, 0, "0");
+		Text("Bullets", box, 0, -1, "0");
 		Transform stars = Node("Stars", screen.transform, 0, 3, 0).transform;
 		for (int i = 1; i <= 3; i++)
 			Node("GStar" + i, stars, 2 * i - 4, 0, 0, typeof(MeshRenderer)).GetComponent<Renderer>().enabled = false;
@@ -353,7 +347,7 @@ static class GamePlayBuilder
 	static GameObject LevelScreen(Camera cam)
 	{
 		GameObject screen = UIScreen("LevelSelectionScreen", "LevelSelectionClickEvent", cam, true, "Level1", "Level2", "Level3", "Level4", "Level5", "Level6", "Shop", "Store", "Back");
-		Label("Text", Node("Title", screen.transform, 0, 3.5f, 0).transform, 0, 0, "");
+		Text("Text", Node("Title", screen.transform, 0, 3.5f, 0).transform, 0, 0, "");
 		for (int i = 1; i <= 6; i++)
 		{
 			Transform level = Child(screen, "Buttons/Level" + i);
@@ -361,7 +355,7 @@ static class GamePlayBuilder
 			for (int j = 1; j <= 3; j++)
 				Node("GStar" + j, stars, 0.4f * j - 0.8f, 0, 0, typeof(MeshRenderer)).GetComponent<Renderer>().enabled = false;
 			Node("Lock", level, 0.9f, 0, 0, typeof(MeshRenderer)).SetActive(i > 1);
-			Label("ScoreText", level, 0, -0.5f, "0").gameObject.SetActive(false);
+			Text("ScoreText", level, 0, -0.5f, "0").gameObject.SetActive(false);
 		}
 		return EngineHost.MakePrefab(screen);
 	}
@@ -384,20 +378,20 @@ static class GamePlayBuilder
 			// Zones 5 and 6 sit one page to the right: ZoneNext moves the group to x -19.
 			GameObject zone = UIButton("Zone" + i, zones, i <= 4 ? 3.6f * i - 9f : 12.4f + 6 * (i - 4), 0, "zoneSelectionClickEvent", "Base", cam);
 			Transform tag = Node("Tag", zone.transform, 0, -0.8f, 0).transform;
-			Label("ScoreText", tag, 0, 0, "0");
-			Label("TotalStars", tag, 0, -0.4f, "0/18");
+			Text("ScoreText", tag, 0, 0, "0");
+			Text("TotalStars", tag, 0, -0.4f, "0/18");
 			tag.gameObject.SetActive(i == 1);
 			if (i > 1)
 				Node("LockChain", Node("LockTag", zone.transform, 0, -0.8f, 0).transform, 0, 0, 0, typeof(MeshRenderer));
 		}
 		Transform statics = Node("StaticButtons", screen.transform, 0, 0, 0).transform;
-		Label("Text", Node("TotalStars", statics, 6, 4.2f, 0).transform, 0, 0, "0");
+		Text("Text", Node("TotalStars", statics, 6, 4.2f, 0).transform, 0, 0, "0");
 		UIButton("ZoneNext", statics, 7, -3.5f, "zoneSelectionClickEvent", "Base", cam);
 		UIButton("Back", statics, -7, -3.5f, "zoneSelectionClickEvent", "Base", cam);
 		UIButton("Shop", statics, -2, -3.5f, "zoneSelectionClickEvent", "Base", cam);
 		UIButton("Store", statics, 2, -3.5f, "zoneSelectionClickEvent", "Base", cam);
 		Node("SnowTextures", screen.transform, 0, 0, 0.5f, typeof(MeshRenderer)).SetActive(false);
-		Label("Title", screen.transform, 0, 3.5f, "ZONES");
+		Text("Title", screen.transform, 0, 3.5f, "ZONES");
 		return EngineHost.MakePrefab(screen);
 	}
 
@@ -408,7 +402,7 @@ static class GamePlayBuilder
 		UIButton("RightButton", Child(screen, "Buttons"), 7, -3.5f, "TutorialClickEvent", "Base", cam);
 		for (int i = 0; i <= 4; i++)
 		{
-			GameObject page = Label("TutorialScreen" + i, screen.transform, 0, 1, "Tutorial page " + (i + 1)).gameObject;
+			GameObject page = Text("TutorialScreen" + i, screen.transform, 0, 1, "Tutorial page " + (i + 1)).gameObject;
 			page.SetActive(i == 0);
 			if (i == 4)
 				UIButton("Play", page.transform, 0, -3.5f, "TutorialClickEvent", "Base", cam);
@@ -420,8 +414,8 @@ static class GamePlayBuilder
 	{
 		GameObject popUp = Node("GameCompletedPopUp", null, 20, 30, -12, typeof(CongratualClass));
 		CongratualClass congrats = popUp.GetComponent<CongratualClass>();
-		congrats.titleObj = Label("Title", popUp.transform, -10, 2, "Congratulations!").gameObject;
-		congrats.msgObj = Label("Message", popUp.transform, 10, 0, "You have completed every zone.").gameObject;
+		congrats.titleObj = Text("Title", popUp.transform, -10, 2, "Congratulations!").gameObject;
+		congrats.msgObj = Text("Message", popUp.transform, 10, 0, "You have completed every zone.").gameObject;
 		congrats.particleInitPoints = new[] { Node("Left", popUp.transform, -5, 0, 0), Node("Right", popUp.transform, 5, 0, 0) };
 		congrats.ParticlePrefab = particle;
 		return EngineHost.MakePrefab(popUp);

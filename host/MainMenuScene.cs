@@ -219,7 +219,7 @@ public static partial class Scenes
 		return sprite;
 	}
 
-	static exSpriteFont Text(string name, Transform parent, float x, float y, string text)
+	internal static exSpriteFont Text(string name, Transform parent, float x, float y, string text)
 	{
 		exSpriteFont font = Sprite(name, parent, x, y).AddComponent<exSpriteFont>();
 		font.text = text;

@@ -46,6 +46,7 @@ public static partial class Scenes
 		PGS pgs = new GameObject("PGS").AddComponent<PGS>();
 		pgs.Cam = cam.AddComponent<Camera>();
 		pgs.NextScene = "MainMenu";
+		pgs.PromoType = SplashType.SPLASH_ANIMATION;
 		new GameObject("LoadXML").AddComponent<LoadXML>();
 		GameObject ads = new GameObject("AdManager");
 		ads.AddComponent<GoogleMobileAdsScript>();

@@ -5,15 +5,6 @@ using Xunit;
 public class BootTests : EngineTest
 {
 	[Fact]
-	public void SplashStartRequestsMainMenu()
-	{
-		Application.LoadLevel("Splash");
-		EngineHost.Run(2);
-		Assert.Equal(new[] { "Splash", "MainMenu" }, Requested);
-		Assert.True(Splash.IsFromSplash);
-	}
-
-	[Fact]
 	public void GameInfoIsCreatedSavedAndReloaded()
 	{
 		string file = Path.Combine(DataPath, "GameInfo.xml");

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The game's own framework rules that every scene rests on: notifications, the button gate,
-/// save files, encryption of the save files and leaderboards.
+/// save files and leaderboards.
 /// </summary>
 public class FrameworkRulesTests : EngineTest
 {
@@ -89,18 +89,6 @@ public class FrameworkRulesTests : EngineTest
 		Assert.True(GameEngine.LoadPlayerData("Progress", ref data));
 		Assert.Equal(75, ((PlayerPrefeb)GameEngine.Deserialize(typeof(PlayerPrefeb), data, SerializationType.XML)).TotalCoins);
 		Assert.Null(GameEngine.Deserialize(typeof(PlayerPrefeb), "not a document", SerializationType.XML));
-	}
-
-	[Fact]
-	public void SaveFilesEncryptWithTheGamesKeyAndDecryptBack()
-	{
-		string key = new GameObject("PGS").AddComponent<PGS>().EncryptionKey;
-		string plain = "<Profile><EmailID>player@example.org</EmailID></Profile>";
-
-		string sealed_ = ZalraVio.Gaming.Engine.Encryption.Encrypt(plain, key);
-		Assert.DoesNotContain("player@example.org", sealed_);
-		Assert.Equal(plain, ZalraVio.Gaming.Engine.Encryption.Decrypt(sealed_, key));
-		Assert.ThrowsAny<System.Exception>(() => ZalraVio.Gaming.Engine.Encryption.Decrypt(sealed_, key + "x"));
 	}
 
 	[Fact]

@@ -63,7 +63,7 @@ public class GamePlayTests : EngineTest
 		Assert.NotNull(GameObject.Find("WinningScreen"));
 		Assert.True(LevelManager.CurrLevelStars > 0);
 		int score = LevelManager.CurrLevelScores;
-		Assert.True(score > 300);
+		Assert.Equal(460, score);
 		XMLParsingClass.getGameInfo();
 		Assert.Equal(score, XMLParsingClass.PlayerSelection.Scores[0]);
 		Assert.Equal(2, XMLParsingClass.PlayerSelection.UnLockLevel);

@@ -69,8 +69,9 @@ public class ProfileTests : EngineTest
 		Requested.Clear();
 
 		Application.LoadLevel("Splash");
-		EngineHost.Run(4);
-		Assert.Equal(new[] { "Splash", "MainMenu", "ProfileUILandscape", "MainMenu" }, Requested);
+		EngineHost.Run(100);
+		// PGS's one-in-four draw (seeded) plays the promo scene first.
+		Assert.Equal(new[] { "Splash", "MainMenu", "VideoPlay", "ProfileUILandscape", "MainMenu" }, Requested);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Null(TouchScreenKeyboard.Opened);
 		Assert.Equal("Profile", _PGS.MLProfileMessageBoxTitle);
