@@ -104,11 +104,6 @@ static class GamePlayBuilder
 			levelArray[i] = level;
 		}
 
-		// Art the scripts load by path (blank): the snow scenery and the tutorial's arrows.
-		foreach (string art in new[] { "Snow/NightSkyBox", "Snow/SnowGroundTex", "TouchPad/RightArrow_Hover", "TouchPad/RightArrow_Normal" })
-			if (Resources.Load(art) == null)
-				EngineHost.RegisterResource(art, new Texture2D(4, 4) { name = art.Substring(art.IndexOf('/') + 1) });
-
 		// Scenery.
 		GameObject sky = Node("SkyPlane", null, 0, 40, 160, typeof(MeshRenderer));
 		GameObject groundPlane = Node("GroundPlane", null, 0, 0, 0);

@@ -24,15 +24,10 @@ public static partial class Scenes
 			{ "ProfileUILandscape", ProfileUI },
 		};
 		foreach (string name in Names)
-		{
-			Action build;
-			if (!builders.TryGetValue(name, out build))
-			{
-				string scene = name;
-				build = () => Debug.Log("Scene " + scene + " has no builder yet");
-			}
-			EngineHost.RegisterScene(name, build);
-		}
+			EngineHost.RegisterScene(name, builders[name]);
+		// Art the scripts load by path (blank): the snow scenery and the buttons' arrows.
+		foreach (string art in new[] { "Snow/NightSkyBox", "Snow/SnowGroundTex", "TouchPad/RightArrow_Hover", "TouchPad/RightArrow_Normal" })
+			EngineHost.RegisterResource(art, new Texture2D(4, 4) { name = art.Substring(art.IndexOf('/') + 1) });
 	}
 
 	// The first scene: Splash (goes on to MainMenu), PGS with its camera, LoadXML, and the ad
