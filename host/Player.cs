@@ -80,7 +80,7 @@ public static class Player
 		Report("fired");
 	}
 
-	/// <summary>Taps the HUD's "Reload" prompt where the UI camera shows it.</summary>
+	/// <summary>Taps the HUD's "Reload" prompt where the UI camera shows it; true when it went away.</summary>
 	public static bool Reload()
 	{
 		GameObject reload = GameObject.Find("ReloadButton/Reload");
@@ -90,8 +90,9 @@ public static class Player
 			Touch(ReloadFinger, point.Value, Vector2.zero, TouchPhase.Began);
 			Touch(ReloadFinger, point.Value, Vector2.zero, TouchPhase.Ended);
 		}
-		Report(point != null ? "reloaded" : "no reload prompt");
-		return point != null;
+		bool reloaded = reload != null && GameObject.Find("ReloadButton/Reload") == null;
+		Report(reloaded ? "reloaded" : reload != null ? "reload prompt still there" : "no reload prompt");
+		return reloaded;
 	}
 
 	/// <summary>Taps the HUD's Pause button.</summary>

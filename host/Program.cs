@@ -161,7 +161,7 @@ public static class Program
 		EngineHost.Step();
 	}
 
-	/// <summary>The screen point of an object as seen by a camera whose ray through it hits it.</summary>
+	/// <summary>The on-screen point of an object as seen by a camera whose ray through it hits it.</summary>
 	public static Vector3? ScreenPointOf(GameObject target)
 	{
 		Collider collider = target.GetComponent<Collider>();
@@ -170,7 +170,8 @@ public static class Program
 		{
 			Vector3 point = camera.WorldToScreenPoint(centre);
 			RaycastHit hit;
-			if (point.z > 0 && Physics.Raycast(camera.ScreenPointToRay(point), out hit)
+			if (point.z > 0 && point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height
+				&& Physics.Raycast(camera.ScreenPointToRay(point), out hit)
 				&& (hit.transform == target.transform || hit.transform.IsChildOf(target.transform)))
 				return new Vector3(point.x, point.y, 0);
 		}

@@ -90,15 +90,20 @@ public class GamePlayTests : EngineTest
 	}
 
 	[Fact]
-	public void SixShotsNeedAReload()
+	public void WithTheViewTurnedRightPauseWorksAndSixShotsNeedAReload()
 	{
 		Play(0, 1);
-		Assert.Equal(1, Bullets(6));
+		Assert.True(Player.AimAt(GameObject.Find("Zone1Level1/Pumkin")));
+		Assert.Equal(6, Bullets(1));
+		Assert.True(Player.Pause());
+		Assert.Equal(MainClass.GamePlayState.GamePause, MainClass.gamePStateObj);
+		Tap("PauseScreen/Buttons/Resume/Button");
+		EngineHost.Run(95);
+
+		Assert.Equal(1, Bullets(5));
 		Assert.NotNull(GameObject.Find("ReloadButton/Reload"));
 		Assert.Equal(1, Bullets(1));
-
 		Assert.True(Player.Reload());
-		Assert.Null(GameObject.Find("ReloadButton"));
 		EngineHost.Run(60);
 		Assert.Equal(0, Bullets(1));
 	}
