@@ -51,6 +51,7 @@ public class MainMenu : MonoBehaviour
         // Default of four upgrade slots, all not owned; it is replaced when saved data loads.
         // GunShopEvent indexes slots 0 to 3.
         LevelManager.GunUpGrade = new int[4];
+        XMLParsingClass.UpdateDataBase();
         if (XMLParsingClass.getGameInfo())
         {
             LevelManager.ZoneNo = XMLParsingClass.PlayerSelection.UnLockZone;

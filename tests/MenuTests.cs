@@ -87,6 +87,26 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
+	public void ASaveFromABuildWithFewerLevelsIsCarriedOverToEveryLevelSlot()
+	{
+		PlayerPrefeb old = Progress(1, 2, 750);
+		old.Scores = old.Scores[..30];
+		old.Coins = old.Coins[..30];
+		old.Stars = old.Stars[..30];
+		Boot(old);
+		XMLParsingClass.getGameInfo();
+		Assert.Equal(36, XMLParsingClass.PlayerSelection.Scores.Length);
+		Assert.Equal(107, XMLParsingClass.PlayerSelection.Scores[7]);
+		Assert.Equal(3, XMLParsingClass.PlayerSelection.Stars[7]);
+		Assert.Equal(1, LevelManager.ZoneNo);
+		Assert.Equal("750", Program.TextOf("Coins"));
+		Tap("PlayGame");
+		Tap("ZoneNext");
+		EngineHost.Run(10);
+		Assert.Equal(-19f, GameObject.Find("ZoneSelectionScreen/Buttons").transform.localPosition.x, 2);
+	}
+
+	[Fact]
 	public void MenuButtonsOpenScreensAndBackReturnsAlongTheStack()
 	{
 		Boot();
