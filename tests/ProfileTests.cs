@@ -15,6 +15,7 @@ public class ProfileTests : EngineTest
 	public ProfileTests()
 	{
 		_PGS.IsLoadGame = _PGS.IsProfileChangeCall = _PGS.IsLoginForScreen = false;
+		_PGS.MLProfileMessageBoxTitle = null;
 	}
 
 	// Launch (PGS reads the saved profile), then the profile scene as the options' Log In opens it.
@@ -55,8 +56,19 @@ public class ProfileTests : EngineTest
 	{
 		OpenProfileScene();
 		Play("tap 02_Note", "tap BGFName", "type Robin", "tap BGLName", "type Hood", "tap 09_Submit");
-		Assert.EndsWith(": Please enter your e-mail address.", EtceteraAndroid.OpenDialogText);
+		Assert.Equal("Profile: Please enter your e-mail address.", EtceteraAndroid.OpenDialogText);
 		Assert.DoesNotContain("WebServiceManager::", Log.ToString());
+	}
+
+	[Fact]
+	public void AReceiptVerifiesOnlyForAProductTheTestPaidFor()
+	{
+		OpenProfileScene();
+		string receipt = WWW.EscapeURL("{\"productId\":\"gs.removeads\"}");
+		Assert.Equal("21003", ZalraVio.Gaming.Engine._WebServiceManager.PurchaseVerification(receipt)["status"]);
+		Program.Server.TestPay("gs.removeads");
+		Assert.Equal("0", ZalraVio.Gaming.Engine._WebServiceManager.PurchaseVerification(receipt)["status"]);
+		Assert.Equal("21002", ZalraVio.Gaming.Engine._WebServiceManager.PurchaseVerification("made-up")["status"]);
 	}
 
 	[Fact]
@@ -74,7 +86,6 @@ public class ProfileTests : EngineTest
 		Assert.Equal(new[] { "Splash", "MainMenu", "VideoPlay", "ProfileUILandscape", "MainMenu" }, Requested);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Null(TouchScreenKeyboard.Opened);
-		Assert.Equal("Profile", _PGS.MLProfileMessageBoxTitle);
 	}
 
 	[Fact]

@@ -26,6 +26,14 @@ public sealed partial class GameServer
 	/// <summary>Mails sent ("to: text"), newest last.</summary>
 	public readonly List<string> Mailbox = new List<string>();
 
+	readonly HashSet<string> paidProducts = new HashSet<string>();
+
+	/// <summary>For tests only: receipts naming productId verify as paid.</summary>
+	public void TestPay(string productId)
+	{
+		paidProducts.Add(productId);
+	}
+
 	partial void AddWebServiceRoutes()
 	{
 		Routes["/webservices/api.php"] = WebService;
@@ -102,11 +110,12 @@ public sealed partial class GameServer
 				// Only this machine reaches 127.0.0.1, so the caller's country is this machine's.
 				return Json(new Dictionary<string, string> { { "query", "127.0.0.1" }, { "country", RegionInfo.CurrentRegion.TwoLetterISORegionName } });
 			case "verifyreceipt":
-				// Google Play purchase data (JSON with a productId) is valid (status 0), anything else malformed.
+				// Billing answers unpaid: purchase data (JSON with a productId) is valid (status 0) only for a
+				// product a test paid for, otherwise not authenticated (21003); anything else is malformed.
 				try
 				{
 					string product = JsonDocument.Parse(q["receiptdata"] ?? string.Empty).RootElement.GetProperty("productId").GetString();
-					return Json(new Dictionary<string, string> { { "status", "0" }, { "productId", product } });
+					return Json(new Dictionary<string, string> { { "status", paidProducts.Contains(product) ? "0" : "21003" }, { "productId", product } });
 				}
 				catch (Exception)
 				{

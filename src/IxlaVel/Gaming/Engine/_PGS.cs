@@ -150,6 +150,10 @@ namespace IxlaVel.Gaming.Engine
             // The profile must be loaded before its Status and RegType are read below.
             LoadLoginInformation();
 
+            // Every start reads the profile alerts' title, with the Language value from before
+            // GotoGame forces it to "English".
+            MLProfileMessageBoxTitle = MultilingualManager.GetRegionalText("PROFILE_MESSAGE_BOX_TITLE", Language).Message;
+
             // Status compare ignores case, so "login" and "LOGIN" both count; RegType compare is
             // exact.
             if (CurrentProfile.Status.ToUpper() == "LOGIN")
@@ -201,10 +205,6 @@ namespace IxlaVel.Gaming.Engine
         void GotoGame()
         {
             count++;
-            // Reads the title with the previous Language value before the next line forces it to
-            // "English".
-            MLProfileMessageBoxTitle = MultilingualManager.GetRegionalText("PROFILE_MESSAGE_BOX_TITLE", Language).Message;
-
             Language = "English";
             Dictionary<string, string> para = new Dictionary<string, string>();
             para.Add("Country", Country);
