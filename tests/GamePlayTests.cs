@@ -104,6 +104,7 @@ public class GamePlayTests : EngineTest
 		Assert.NotNull(GameObject.Find("ReloadButton/Reload"));
 		Assert.Equal(1, Bullets(1));
 		Assert.True(Player.Reload());
+		Assert.Null(GameObject.Find("ReloadButton"));
 		EngineHost.Run(60);
 		Assert.Equal(0, Bullets(1));
 	}

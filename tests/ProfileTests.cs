@@ -5,6 +5,7 @@ using IxlaVel.Gaming.Engine;
 using Prime31;
 using UnityEngine;
 using Xunit;
+using ZalraVio.Gaming.Engine;
 
 /// <summary>
 /// Profile and framework jobs (jobs.md 23-30): the profile scene typed into as a player, the web
@@ -65,10 +66,10 @@ public class ProfileTests : EngineTest
 	{
 		OpenProfileScene();
 		string receipt = WWW.EscapeURL("{\"productId\":\"gs.removeads\"}");
-		Assert.Equal("21003", ZalraVio.Gaming.Engine._WebServiceManager.PurchaseVerification(receipt)["status"]);
+		Assert.Equal("21003", _WebServiceManager.PurchaseVerification(receipt)["status"]);
 		Program.Server.TestPay("gs.removeads");
-		Assert.Equal("0", ZalraVio.Gaming.Engine._WebServiceManager.PurchaseVerification(receipt)["status"]);
-		Assert.Equal("21002", ZalraVio.Gaming.Engine._WebServiceManager.PurchaseVerification("made-up")["status"]);
+		Assert.Equal("0", _WebServiceManager.PurchaseVerification(receipt)["status"]);
+		Assert.Equal("21002", _WebServiceManager.PurchaseVerification("made-up")["status"]);
 	}
 
 	[Fact]
@@ -86,6 +87,7 @@ public class ProfileTests : EngineTest
 		Assert.Equal(new[] { "Splash", "MainMenu", "VideoPlay", "ProfileUILandscape", "MainMenu" }, Requested);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Null(TouchScreenKeyboard.Opened);
+		Assert.Equal("Profile", _PGS.MLProfileMessageBoxTitle);
 	}
 
 	[Fact]
