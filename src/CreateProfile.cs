@@ -463,7 +463,7 @@ public class CreateProfile : MonoBehaviour
                 PasswordSU.text = tempText + IxlaVel.Gaming.Engine._PGS.Cursor;
             }
         }
-        // The field text is not rewritten here, so the mask from the last active frame remains.
+        // The field shows the mask of the final text, without the cursor.
         if (isPasswordSU && OSKeyboard.done)
         {
             Password = OSKeyboard.text;
@@ -477,6 +477,7 @@ public class CreateProfile : MonoBehaviour
             }
             else
             {
+                PasswordSU.text = new string('*', OSKeyboard.text.Length);
                 PasswordSU.GetComponent<Renderer>().material = FontMat[1];
             }
         }
@@ -523,6 +524,7 @@ public class CreateProfile : MonoBehaviour
             }
             else
             {
+                RetypePasswordSU.text = new string('*', OSKeyboard.text.Length);
                 RetypePasswordSU.GetComponent<Renderer>().material = FontMat[1];
             }
         }
@@ -614,6 +616,7 @@ public class CreateProfile : MonoBehaviour
             }
             else
             {
+                PasswordLI.text = new string('*', OSKeyboard.text.Length);
                 PasswordLI.GetComponent<Renderer>().material = FontMat[1];
             }
         }

@@ -194,7 +194,7 @@ public class ProfileMainMenu : MonoBehaviour
 					keyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable, false, false, false, false);
 						if(!string.IsNullOrEmpty(TMLastName.text))
 						{
-							keyboard.text = FirstName = TMLastName.text;
+							keyboard.text = LastName = TMLastName.text;
 						}
 						isMoveScreen = true;
 						camYOffset = _PGS.CamYKeyboard;
@@ -398,19 +398,19 @@ public class ProfileMainMenu : MonoBehaviour
 							_PGS.CurrentProfile.FirstName = TMFirstName.text;
 							_PGS.CurrentProfile.LastName = TMLastName.text;
 
-							for (int i = 0; i < FirstName.Length; i++)
+							for (int i = 0; i < _PGS.CurrentProfile.FirstName.Length; i++)
 							{
-								if(Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
+								if(Convert.ToInt32(_PGS.CurrentProfile.FirstName.ToCharArray()[i]) > 255)
 								{
-									FirstName = FirstName.Remove(i,1);
+									_PGS.CurrentProfile.FirstName = _PGS.CurrentProfile.FirstName.Remove(i,1);
 									i--;
 								}								
 							}
-							for (int i = 0; i < LastName.Length; i++)
+							for (int i = 0; i < _PGS.CurrentProfile.LastName.Length; i++)
 							{
-								if(Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
+								if(Convert.ToInt32(_PGS.CurrentProfile.LastName.ToCharArray()[i]) > 255)
 								{
-									LastName = LastName.Remove(i,1);
+									_PGS.CurrentProfile.LastName = _PGS.CurrentProfile.LastName.Remove(i,1);
 									i--;
 								}
 								
@@ -480,7 +480,7 @@ public class ProfileMainMenu : MonoBehaviour
 									}
 									else
 									{
-										EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, "Internet Connection Not Available", "OK!");	
+										message = "Internet Connection Not Available";
 										success = false;						
 									}
 								}
@@ -675,7 +675,7 @@ public class ProfileMainMenu : MonoBehaviour
 		{	
 			string tempText = keyboard.text;	
 			TMLastName.text = tempText;				
-			FirstName = tempText;
+			LastName = tempText;
 			isLastName = false;
 			isMoveScreen = false;
 		}
@@ -906,7 +906,7 @@ public class ProfileMainMenu : MonoBehaviour
 	{
 		if(!_PGS.CurrentProfile.IsPhotoDownloaded)
 		{
-			WWW www = new WWW(url);
+			using WWW www = new WWW(url);
 	        yield return www;
 	        if (string.IsNullOrEmpty(www.error))
 	        {			        

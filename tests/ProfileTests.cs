@@ -38,18 +38,42 @@ public class ProfileTests : EngineTest
 	public void SignUpThenLogInAgainstTheServer()
 	{
 		OpenProfileScene();
-		Play("tap 02_Note", "tap BGFName", "type Robin", "tap BGLName", "type Hood", "tap BGEMail", "type robin.t@example.com",
-			"tap BGPassword", "type arrow1", "tap BGRetypePassword", "type arrow1", "tap 09_Submit");
+		// A four-letter domain ending is a valid address; characters above code 255 are dropped
+		// from passwords at sign-up and at login alike.
+		Play("tap 02_Note", "tap BGFName", "type Robin", "tap BGLName", "type Hood", "tap BGEMail", "type robin.t@example.info",
+			"tap BGPassword", "type arrow1\u20ac");
+		Assert.Equal("*******", Program.TextOf("BGPassword"));
+		Play("tap BGRetypePassword", "type arrow1\u20ac", "tap 09_Submit");
 		Assert.EndsWith(": Please verify your e-mail address. Send the verification e-mail again?", EtceteraAndroid.OpenDialogText);
 		Play("answer Cancel");
-		string mail = Program.Server.Mailbox.FindLast(m => m.StartsWith("robin.t@example.com"));
+		string mail = Program.Server.Mailbox.FindLast(m => m.StartsWith("robin.t@example.info"));
 		Assert.Equal("{\"code\":\"120\"}", new WWW(mail.Substring(mail.IndexOf("http"))).text);
 
-		Play("tap BGEMailLI", "type robin.t@example.com", "tap BGPasswordLI", "type arrow1", "tap 06_Log In", "frames 2");
+		Play("tap BGEMailLI", "type robin.t@example.info", "tap BGPasswordLI", "type \u20acarrow1", "tap 06_Log In", "frames 2");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal("LOGIN", _PGS.CurrentProfile.Status);
 		Assert.Equal("Robin", _PGS.CurrentProfile.FirstName);
 		Assert.NotEmpty(_PGS.CurrentProfile.UserID);
+	}
+
+	[Fact]
+	public void TheKeyboardOffsetsMatchTheScreenWhateverTheDecimalSeparator()
+	{
+		// 1136 x 640 is the 1.775 screen, which moves the profile scene 21 units for the keyboard.
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		Screen.SetResolution(1136, 640, true);
+		try
+		{
+			OpenProfileScene();
+			Assert.Equal(-21f, _PGS.CamYKeyboard);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+			_PGS.CamYKeyboard = _PGS.CamYOffsetKeyboard = 0f;
+			_PGS.IsLandscape = false;
+		}
 	}
 
 	[Fact]

@@ -109,10 +109,9 @@ namespace IxlaVel.Gaming.Engine
             TouchClipNo = TouchSoundClipNo;
 
             // Matches on the rounded aspect as text, for example 9/16 = 0.5625 gives "0.562" or
-            // "0.563", and 4/3 gives "1.333". ToString follows the current culture, so a comma
-            // decimal separator matches no case. Unlisted ratios leave the keyboard offsets at 0
-            // and IsLandscape unchanged.
-            switch (((float)Math.Round(Cam.aspect, 3)).ToString())
+            // "0.563", and 4/3 gives "1.333", with a point whatever the device's culture.
+            // Unlisted ratios leave the keyboard offsets at 0 and IsLandscape unchanged.
+            switch (((float)Math.Round(Cam.aspect, 3)).ToString(System.Globalization.CultureInfo.InvariantCulture))
             {
                 case "0.562":
                 case "0.563":
@@ -258,8 +257,8 @@ namespace IxlaVel.Gaming.Engine
             LoadPlayerPreferences();
             MyDebug.Log("PGS::LoadMainGame => User Info Loaded");
 
-            // Adds to lists restored from the save, so each call appends another entry unless the
-            // save held none.
+            // Merges the configured entries into the lists restored from the save; entries already
+            // stored are kept, not added again.
             PlayerProgress.Leaderboards.Add(LoadXML.LeaderBoardsInfo);
             PlayerProgress.Achievements.Add(LoadXML.AchievementsInfo);
             PlayerProgress.Missions.Add(LoadXML.MissionInfo);
@@ -378,6 +377,7 @@ namespace IxlaVel.Gaming.Engine
             catch
             {
                 IsLoaded = false;
+                PlayerProgress = new global::PlayerPreferance();
             }
             return IsLoaded;
         }

@@ -20,7 +20,7 @@ namespace IxlaVel.Gaming.Engine
 		/// space, "abcd" fails on length.
 		/// </summary>
 		public static Regex RGXPassword = new Regex("^[^\\ ]{5,15}$");
-		public static Regex RGXEMail = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+		public static Regex RGXEMail = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
 		public Camera ProfileCam;
 
@@ -78,8 +78,8 @@ namespace IxlaVel.Gaming.Engine
 
 		void Awake()
 		{
-			// This handler is empty, and nothing in this class removes it. The handler that acts
-			// on alert buttons is ResendVerification, subscribed in OnEnable.
+			// This handler is empty; OnDestroy removes it with the Facebook handlers below. The
+			// handler that acts on alert buttons is ResendVerification, subscribed in OnEnable.
 			EtceteraAndroidManager.alertButtonClickedEvent += AlertButtonClicked;
 
 			// Facebook must be initialised, and its session events hooked, before Update can start
@@ -633,8 +633,8 @@ namespace IxlaVel.Gaming.Engine
 						regType = "EMail";
 						isFreshLogin = true;
 						_PGS.SaveLoginInformation();
-						isSignup = false;
 						EnterTheGame(data["Firstname"] + " " + data["Lastname"], data["EmailID"]);
+						isSignup = false;
 					}
 					else if(loginResult == 201)
 					{
@@ -785,6 +785,13 @@ namespace IxlaVel.Gaming.Engine
 		void OnDisable()
 		{
 			EtceteraAndroidManager.alertButtonClickedEvent -= ResendVerification;
+		}
+
+		void OnDestroy()
+		{
+			EtceteraAndroidManager.alertButtonClickedEvent -= AlertButtonClicked;
+			FacebookManager.sessionOpenedEvent -= FacebookLogInSuccessfull;
+			FacebookManager.loginFailedEvent -= FacebookLogInFail;
 		}
 		
 		/// <summary>

@@ -415,7 +415,7 @@ namespace ZalraVio.Gaming.Engine
 		{
 
 			string returnValue = string.Empty;
-			System.Net.WebClient client = new System.Net.WebClient();
+			using System.Net.WebClient client = new System.Net.WebClient();
 			MyDebug.Log("WebServiceManager::IPAddressFromURL => URL: " + url);
 			string rawString = client.DownloadString(url);
 			System.Collections.IDictionary json = (System.Collections.IDictionary)IxlaVelMiniJSON.Json.Deserialize(rawString);
@@ -444,7 +444,7 @@ namespace ZalraVio.Gaming.Engine
 		public static System.Collections.IDictionary GetCountryAndIPDetail()
 		{
 
-			System.Net.WebClient client = new System.Net.WebClient();
+			using System.Net.WebClient client = new System.Net.WebClient();
 			_WebServiceManager.getURL = string.Format(_WebServiceManager.countryAndIpDetail, "ip2details");
 			MyDebug.Log("WebServiceManager::GetCountryAndIPDetail => URL: " + _WebServiceManager.getURL.Split('?')[0]);
 			string rawString = client.DownloadString(_WebServiceManager.getURL);
