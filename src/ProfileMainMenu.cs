@@ -726,6 +726,7 @@ public class ProfileMainMenu : MonoBehaviour
 			}
 			else
 			{
+				TMOldPassword.text = new string('*', keyboard.text.Length);
 				TMOldPassword.gameObject.GetComponent<Renderer>().material = FontMat[1];
 			}
 		}
@@ -771,6 +772,7 @@ public class ProfileMainMenu : MonoBehaviour
 			}
 			else
 			{
+				TMNewPassword.text = new string('*', keyboard.text.Length);
 				TMNewPassword.gameObject.GetComponent<Renderer>().material = FontMat[1];
 			}
 		}
@@ -814,6 +816,7 @@ public class ProfileMainMenu : MonoBehaviour
 			}
 			else
 			{
+				TMRetypePassword.text = new string('*', keyboard.text.Length);
 				TMRetypePassword.gameObject.GetComponent<Renderer>().material = FontMat[1];
 			}
 		}

@@ -54,6 +54,9 @@ public class ProfileTests : EngineTest
 		Assert.Equal("LOGIN", _PGS.CurrentProfile.Status);
 		Assert.Equal("Robin", _PGS.CurrentProfile.FirstName);
 		Assert.NotEmpty(_PGS.CurrentProfile.UserID);
+
+		Play("tap Options", "tap Profile", "tap 04_EditProfile", "tap BGOPassword", "type arrow1");
+		Assert.Equal("******", Program.TextOf("BGOPassword"));
 	}
 
 	[Fact]
