@@ -187,9 +187,7 @@ public static partial class Scenes
 	}
 
 	// What MessageBox and MessageButton load: the model with the box's and the button's meshes,
-	// their materials, the tint and the button. "Fonts/Message" and "Fonts/MessageButtonText" are
-	// left out: the code casts one load of each path to Font and to Material, which no single
-	// asset is; unregistered, both give null (no font, the renderer's default material).
+	// their materials, the tint, the button and the two fonts (each a font with its material).
 	static void MessageBoxPrefabs()
 	{
 		if (Resources.Load("Prefabs/Engine/MessageButton") != null)
@@ -200,6 +198,11 @@ public static partial class Scenes
 		EngineHost.RegisterResource("_Models/UI/Comman/uiMesMassgae", model);
 		foreach (string material in new[] { "uiMatMessageButton", "uiMatMessageBackground" })
 			EngineHost.RegisterResource("_Models/UI/Comman/Materials/" + material, Resources.Load<Material>(material));
+		foreach (string font in new[] { "Message", "MessageButtonText" })
+		{
+			EngineHost.RegisterResource("Fonts/" + font, Resources.Load<Font>(font));
+			EngineHost.RegisterResource("Fonts/" + font, Resources.Load<Material>(font));
+		}
 		GameObject tint = new GameObject("TintScreen");
 		tint.AddComponent<MeshRenderer>();
 		EngineHost.RegisterResource("Prefabs/Engine/TintScreen", tint);

@@ -140,7 +140,10 @@ public class ProfileTests : EngineTest
 		OpenProfileScene();
 		Play("tap ShowMessage", "frames 1");
 		Assert.True(GameEngine.IsMessageOn);
-		MessageButton no = Array.Find(UnityEngine.Object.FindObjectOfType<MessageBox>().GetComponentsInChildren<MessageButton>(), b => b.Text == "No");
+		MessageBox box = UnityEngine.Object.FindObjectOfType<MessageBox>();
+		Assert.Equal("Keep the new settings?", box.transform.Find("Message").GetComponent<TextMesh>().text);
+		MessageButton no = Array.Find(box.GetComponentsInChildren<MessageButton>(), b => b.Text == "No");
+		Assert.Equal("No", no.transform.Find("Text").GetComponent<TextMesh>().text);
 		Vector3 point = GameObject.FindWithTag("GUICamera").GetComponent<Camera>().WorldToScreenPoint(no.transform.position);
 		string at = Mathf.RoundToInt(point.x) + " " + Mathf.RoundToInt(point.y);
 		Play("drag " + at + " " + at + " 1", "frames 1");

@@ -102,7 +102,7 @@ namespace IxlaVel.Gaming.Engine
 
             gameObjectText.transform.parent = gameObject.transform;
             gameObjectText.GetComponent<TextMesh>().font = fontMessage;
-            gameObjectText.GetComponent<Renderer>().material = (Material)Resources.Load("Fonts/Message");
+            gameObjectText.GetComponent<Renderer>().material = (Material)Resources.Load("Fonts/Message", typeof(Material));
             gameObjectText.GetComponent<Renderer>().material.SetColor("_Color", this.FontColor);
             gameObjectText.GetComponent<TextMesh>().text = Message;
             gameObjectText.transform.localScale = new Vector3(0.06f, 0.06f, 0.06f);

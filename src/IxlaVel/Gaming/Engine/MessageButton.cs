@@ -58,7 +58,7 @@ namespace IxlaVel.Gaming.Engine
 
             gameObjectText.transform.parent = gameObject.transform;
             gameObjectText.GetComponent<TextMesh>().font = buttonFont;
-            gameObjectText.GetComponent<Renderer>().material = (Material)Resources.Load("Fonts/MessageButtonText");
+            gameObjectText.GetComponent<Renderer>().material = (Material)Resources.Load("Fonts/MessageButtonText", typeof(Material));
             gameObjectText.GetComponent<Renderer>().material.SetColor("_Color", this.FontColor);
             gameObjectText.GetComponent<TextMesh>().text = Text;
             gameObjectText.GetComponent<TextMesh>().alignment = TextAlignment.Center;
