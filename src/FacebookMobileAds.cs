@@ -276,6 +276,7 @@ public class FacebookMobileAds : SingletonAuto<FacebookMobileAds> {
     protected void BannerAdViewWillLogImpressionEventHandler()
     {
         Debug.Log("FBMA::BannerAdViewWillLogImpressionEventHandler ==> Ad view logged impression.");
+        this.OnBannerLogImpression();
     }
         
     

@@ -117,6 +117,17 @@ public class StoreTests : EngineTest
 	}
 
 	[Fact]
+	public void AShownFacebookBannerReportsItsImpression()
+	{
+		Boot();
+		bool logged = false;
+		SingletonAuto<FacebookMobileAds>.Me.BannerLogImpressionEvent += () => logged = true;
+		SingletonAuto<FacebookMobileAds>.Me.ShowBanner("YOUR_FACEBOOK_PLACEMENT_BANNER");
+		EngineHost.Run(3);
+		Assert.True(logged);
+	}
+
+	[Fact]
 	public void ServedAdConfigBringsNetworkNumbersIdsAndFanType()
 	{
 		Boot();
