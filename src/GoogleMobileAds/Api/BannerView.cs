@@ -84,13 +84,14 @@ namespace GoogleMobileAds.Api
 		// the Show method can be called when the game is ready for it to be displayed.
 		public void Hide() 
 		{
-            this.IsHideBanner = false;
+            this.IsHideBanner = true;
 			this.client.HideBannerView();
 		}
 
 		// Show a loaded banner view.
 		public void Show() 
 		{
+            this.IsHideBanner = false;
 			this.client.ShowBannerView();
 		}
 
