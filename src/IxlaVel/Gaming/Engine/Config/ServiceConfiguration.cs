@@ -482,6 +482,7 @@ namespace IxlaVel.Gaming.Engine.Config
 				
 				this.General,
 				this.MainMenu,
+				this.PauseMenu,
 				this.GameOver,
 				this.GameWin,
 				this.LevelSelection,
@@ -494,6 +495,8 @@ namespace IxlaVel.Gaming.Engine.Config
 				this.Profile,
 				this.DailyBonus,
 				this.FreeCoins,
+				this.FreeContinue,
+				this.FreeLevel,
 			};
 			return container.ToArray();
 		}
