@@ -270,15 +270,14 @@ namespace IxlaVel.Gaming.Engine
             messageBoxStyle = style;
             messageBoxOffsetFromScreen = messageBoxOfset;
 
-            // The name is used to find the instance just created. Two open boxes can both get a
-            // value from 0 to 499 and the same name, and then Find may return the other one.
+            // The box is named with a value from 0 to 499, so two open boxes may share a name.
             messageBoxName = "MessageBox_" + Random.Range(0, 500).ToString().PadLeft(3, '0');
 
             if (Instance == null)
             {
                 return;
             }
-            GameObject code = GameObject.Find(messageBoxName);
+            GameObject code = instance.gameObject;
             // Message is assigned before Start runs on the box, so Start picks up this text.
             code.GetComponent<MessageBox>().Message = message;
             code.SetActive(true);
