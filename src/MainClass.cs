@@ -33,7 +33,7 @@ public class MainClass : MonoBehaviour {
 	
 	public static int minutes;
 	private int seconds;
-	private float mSeconds;
+	private float mSeconds = 99;
 	public static float GamePlayTimer;
 	
 	#region Snow Background And Forest Particle

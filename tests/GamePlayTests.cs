@@ -49,7 +49,7 @@ public class GamePlayTests : EngineTest
 	{
 		Play(0, 1);
 		GameObject level = GameObject.Find("Zone1Level1");
-		Assert.Equal(26 - 1, (int)MainClass.GamePlayTimer); // level 1 has 26 s; the first tick comes at once
+		Assert.Equal(26, (int)MainClass.GamePlayTimer); // level 1 has 26 s; the first tick comes a second in
 		Assert.Equal(7, MainClass.TotalBullets);
 		foreach (GameObject target in level.GetComponent<LevelInfo>().TargetObjects.ToArray())
 		{
@@ -63,7 +63,7 @@ public class GamePlayTests : EngineTest
 		Assert.NotNull(GameObject.Find("WinningScreen"));
 		Assert.True(LevelManager.CurrLevelStars > 0);
 		int score = LevelManager.CurrLevelScores;
-		Assert.Equal(460, score);
+		Assert.Equal(470, score);
 		XMLParsingClass.getGameInfo();
 		Assert.Equal(score, XMLParsingClass.PlayerSelection.Scores[0]);
 		Assert.Equal(2, XMLParsingClass.PlayerSelection.UnLockLevel);
