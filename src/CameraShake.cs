@@ -48,7 +48,7 @@ public class CameraShake : MonoBehaviour {
             {
                 shake = 0f;
                 camTransform.localPosition = originalPos;
-                isShakeCamera = true;
+                isShakeCamera = false;
             }
         }
     }
