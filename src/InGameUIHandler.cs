@@ -731,11 +731,10 @@ public class InGameUIHandler : MonoBehaviour
 	}
 	
 	IEnumerator StopVibrateLock(float time){
-		// vibrateButton is set just before the coroutine starts, so this check only fails if the
-		// lock was destroyed.
+		yield return StartCoroutine(GameEngine.Wait(time));
+		// Checked after the wait: leaving the screen meanwhile destroys the lock.
 		if(vibrateButton ==null)
 			yield break;
-		yield return StartCoroutine(GameEngine.Wait(time));
 		Debug.Log("In Stop Itween");
 		iTween.Stop(vibrateButton);
 	}
