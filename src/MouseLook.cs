@@ -85,14 +85,15 @@ public class MouseLook : MonoBehaviour
     void shakeTarget()
     {
         float gunRote = 1.2f;
+        float gunSpeed = speed;
         if (LevelManager.GunUpGrade[0] == 1)
         {
             gunRote = 0.5f;
-            speed = speed / 1.5f;
+            gunSpeed = speed / 1.5f;
         }
 		// Re-parenting makes the cross-hair follow the sway again.
 		crossHair.parent = gunObj.transform;
-        iTween.RotateTo(gunObj, iTween.Hash("x",gunRote , "speed", speed, "islocal", true, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
+        iTween.RotateTo(gunObj, iTween.Hash("x",gunRote , "speed", gunSpeed, "islocal", true, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
     }
 
     /// <summary>

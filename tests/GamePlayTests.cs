@@ -110,6 +110,19 @@ public class GamePlayTests : EngineTest
 	}
 
 	[Fact]
+	public void WithTheStabilityUpgradeTheGunSwaysAtTheSameSpeedAfterAReload()
+	{
+		XMLParsingClass.getGameInfo();
+		XMLParsingClass.PlayerSelection.GunUpGrade[0] = 1;
+		XMLParsingClass.SavePlayerPrefabs();
+		Play(0, 1);
+		Bullets(6);
+		Assert.True(Player.Reload());
+		EngineHost.Run(100); // the gun is up again 1.8 s in, then sways at 0.4 / 1.5 degrees a second
+		Assert.Equal(0.4f, GameObject.Find("Main Camera/Gun").transform.localEulerAngles.x, 1);
+	}
+
+	[Fact]
 	public void TwentyFourBulletsCost480CoinsOrOpenTheStore()
 	{
 		Play(0, 1, coins: 490);
