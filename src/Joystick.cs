@@ -108,8 +108,9 @@ public Vector2 position
 			return;
 		}
 
-		// The static list is built by the first Awake only and then reused.
-		if(!enumeratedJoysticks)	//更新标识
+		// The static list is built by the first Awake, and again by the first stick of a later
+		// scene, which is not in it.
+		if(!enumeratedJoysticks || !joysticks.Contains(this))	//更新标识
 		{
 			try
 			{

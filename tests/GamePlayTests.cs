@@ -14,6 +14,7 @@ public class GamePlayTests : EngineTest
 	{
 		MainClass.PurchasedBullets = 0;
 		BulletFire.FireTimer = 0;
+		MouseLook.dynamicSensivity = 0;
 		InGameUIHandler.isRestart = false;
 		if (tutorialSeen)
 			PlayerPrefs.SetInt("LiveTutorial", 1);
@@ -172,6 +173,11 @@ public class GamePlayTests : EngineTest
 		EngineHost.Run(95);
 		Assert.Equal(MainClass.GamePlayState.GamePlay, MainClass.gamePStateObj);
 		Assert.Equal(6, Bullets(1));
+		Transform view = GameObject.Find("Main Camera").transform;
+		float yaw = view.eulerAngles.y;
+		Player.Drag(600, 0, 30); // the aiming finger runs on into the fire pad, which takes it over
+		EngineHost.Run(60);
+		Assert.Equal(230f, Mathf.Repeat(view.eulerAngles.y - yaw, 360f), 0);
 	}
 
 	[Fact]
