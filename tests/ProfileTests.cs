@@ -153,6 +153,14 @@ public class ProfileTests : EngineTest
 	}
 
 	[Fact]
+	public void AShortQuickFlickTurnsTheCircularMenuOneStep()
+	{
+		OpenProfileScene();
+		Play("drag 140 460 150 460 2", "frames 30");
+		Assert.Equal(15f, GameObject.Find("CircularMenu").transform.eulerAngles.z, 1);
+	}
+
+	[Fact]
 	public void GetRegionalTextFallsBackToEnglish()
 	{
 		Assert.Equal("Please enter a password.", MultilingualManager.GetRegionalText("203", "French").Message);

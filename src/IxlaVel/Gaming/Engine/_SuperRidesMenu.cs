@@ -135,25 +135,26 @@ namespace IxlaVel.Gaming.Engine
                 {
                     SetAngle(lastMenuElulerZ - Mathf.Abs(TouchDegreeOffset));
                 }
-
-                // After a flick the tween has only just started, so this snap step works from the
-                // angle at release. For example, z = 37 with step 15 gives remainder 7 and 15-7 =
-                // 8. Since 7 < 8, the menu turns back by 7 to 30.
-                rotationAngleMod = transform.localEulerAngles.z % Mathf.Abs(TouchDegreeOffset);
-
-                if (rotationAngleMod != 0)
+                else
                 {
-                    rotationModAngleDiff = Mathf.Abs(TouchDegreeOffset) - rotationAngleMod;
+                    // A slower release snaps to the nearest step. For example, z = 37 with step 15
+                    // gives remainder 7 and 15-7 = 8. Since 7 < 8, the menu turns back by 7 to 30.
+                    rotationAngleMod = transform.localEulerAngles.z % Mathf.Abs(TouchDegreeOffset);
 
-                    if (rotationAngleMod >= rotationModAngleDiff)
+                    if (rotationAngleMod != 0)
                     {
-                        Rotate(rotationModAngleDiff);
-                    }
-                    if (rotationAngleMod < rotationModAngleDiff)
-                    {
-                        Rotate(-rotationAngleMod);
-                    }
+                        rotationModAngleDiff = Mathf.Abs(TouchDegreeOffset) - rotationAngleMod;
 
+                        if (rotationAngleMod >= rotationModAngleDiff)
+                        {
+                            Rotate(rotationModAngleDiff);
+                        }
+                        if (rotationAngleMod < rotationModAngleDiff)
+                        {
+                            Rotate(-rotationAngleMod);
+                        }
+
+                    }
                 }
 
                 // Clearing all three points makes the next frame begin a fresh drag.
