@@ -131,7 +131,7 @@ namespace IxlaVel.Gaming.Engine
                 {
                     SetAngle(lastMenuElulerZ + Mathf.Abs(TouchDegreeOffset));
                 }
-                else if ((touchAngleSpeedDiff / touchReleseSpeed) <= -(Mathf.Abs(TouchDegreeOffset) / 2) + 1)
+                else if ((touchAngleSpeedDiff / touchReleseSpeed) <= -(Mathf.Abs(TouchDegreeOffset) / 2 + 1))
                 {
                     SetAngle(lastMenuElulerZ - Mathf.Abs(TouchDegreeOffset));
                 }
