@@ -56,7 +56,7 @@ public class Slider : MonoBehaviour {
                 }
                 else { smoothX = Mathf.Lerp(smoothX, currPos.x, 0.16f); }
 
-                smoothX = Mathf.Clamp(currPos.x, minX, MaxX);
+                smoothX = Mathf.Clamp(smoothX, minX, MaxX);
                 Pointer.transform.localPosition = new Vector3(smoothX, Pointer.transform.localPosition.y, Pointer.transform.localPosition.z);
               
             }
