@@ -52,17 +52,17 @@ public class AdIDManager : MonoBehaviour
 
 	public static string Decrypt(string toDecrypt)
 	{
-		byte[] bytes = Encoding.UTF8.GetBytes("YOUR_AES_KEY_16B");
-		byte[] array = Convert.FromBase64String(toDecrypt);
+		byte[] key = Encoding.UTF8.GetBytes("YOUR_AES_KEY_16B");
+		byte[] encrypted = Convert.FromBase64String(toDecrypt);
 		RijndaelManaged rijndaelManaged = new RijndaelManaged
 		{
-			Key = bytes,
+			Key = key,
 			Mode = CipherMode.ECB,
 			Padding = PaddingMode.PKCS7
 		};
 		ICryptoTransform cryptoTransform = rijndaelManaged.CreateDecryptor();
-		byte[] bytes2 = cryptoTransform.TransformFinalBlock(array, 0, array.Length);
-		return Encoding.UTF8.GetString(bytes2);
+		byte[] decrypted = cryptoTransform.TransformFinalBlock(encrypted, 0, encrypted.Length);
+		return Encoding.UTF8.GetString(decrypted);
 	}
 
 	public IEnumerator GetData()
