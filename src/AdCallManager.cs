@@ -81,19 +81,19 @@ public class AdCallManager : MonoBehaviour
     {
         Prime31.EtceteraAndroidManager.alertButtonClickedEvent -= ManageAlertResponseonReview;
     }
-    void Me_InterstitialFailedToLoad(string arg1, string arg2)
+    void Me_InterstitialFailedToLoad(string adUnitId, string message)
     {
-        MyDebug.Log("Admob Interstial faiiled to load" + arg1 + arg2);
+        MyDebug.Log("Admob Interstial faiiled to load" + adUnitId + message);
     }
 
-    void Me_InterstitialLoaded(string obj)
+    void Me_InterstitialLoaded(string adUnitId)
     {
-        MyDebug.Log("Admob Interstial Loaded" + obj);
+        MyDebug.Log("Admob Interstial Loaded" + adUnitId);
     }
 
-    void Me_InterstitialOpening(string obj)
+    void Me_InterstitialOpening(string adUnitId)
     {
-        MyDebug.Log("Admob Interstial Opening" + obj);
+        MyDebug.Log("Admob Interstial Opening" + adUnitId);
     }
 
     void Start()
