@@ -106,18 +106,18 @@ public class FacebookMobileAds : SingletonAuto<FacebookMobileAds> {
         string info = string.Empty;
         info += Screen.dpi + " / " + PointSize + "\n";
 
-        //scaleFactor = dpi / width180
+        //scaleFactor = dpi / PointSize
         float scaleFactor = Screen.dpi/PointSize;
         info += "Pixel per Point: " + scaleFactor + "\n";
         
         //Calculate point size of the device
-        int widthIn180 = (int)(Screen.width/scaleFactor);
-        int heightIn180 = (int)(Screen.height/scaleFactor);
+        int widthInPoints = (int)(Screen.width/scaleFactor);
+        int heightInPoints = (int)(Screen.height/scaleFactor);
         
-        info += Screen.width + " x " + Screen.height + " => " + widthIn180 + " x " + heightIn180 + "\n";
+        info += Screen.width + " x " + Screen.height + " => " + widthInPoints + " x " + heightInPoints + "\n";
         
         // screen size in points
-        ScreenSizeInDpOrPoint = new ScreenInfo(widthIn180, heightIn180);
+        ScreenSizeInDpOrPoint = new ScreenInfo(widthInPoints, heightInPoints);
         
         info += "Ori: " + this.orientation + ", Point Info: " + ScreenSizeInDpOrPoint;
         Debug.Log(info);
