@@ -47,7 +47,7 @@ public class StoreScript : MonoBehaviour
     #region BILLING METHOD
     void OnEnable()
     {
-        AdColony.OnVideoFinished += OnVideoFinished2;
+        AdColony.OnVideoFinished += OnVideoFinished;
         AdColony.OnVideoStarted += OnVideoStarted;
         // listen for all the purchasing events
         GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
@@ -63,7 +63,7 @@ public class StoreScript : MonoBehaviour
 
     void OnDisable()
     {
-        AdColony.OnVideoFinished -= OnVideoFinished2;
+        AdColony.OnVideoFinished -= OnVideoFinished;
         AdColony.OnVideoStarted -= OnVideoStarted;
 
         GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
@@ -324,7 +324,7 @@ public class StoreScript : MonoBehaviour
     }
 
 
-	void OnVideoFinished2 (bool isAdShown)
+	void OnVideoFinished (bool isAdShown)
 	{
         if (StoreScript.isFreeCoinsEvent)
         {
@@ -343,7 +343,7 @@ public class StoreScript : MonoBehaviour
         }
         StoreScript.isFreeCoinsEvent = false;
         SoundManager.setBGSound(false);
-        Debug.Log ("OnVideoFinished2=====================>");
+        Debug.Log ("OnVideoFinished=====================>");
 	}
 	
     private void PurchaseFailedEvent(string error, int id)
