@@ -239,8 +239,7 @@ public class iTween : MonoBehaviour
 
 	private static float Turn(float start, float end)
 	{
-		float turn = ((end - start) % 360f + 540f) % 360f - 180f;
-		return turn;
+		return ((end - start) % 360f + 540f) % 360f - 180f;
 	}
 
 	private void Apply(float percent)
