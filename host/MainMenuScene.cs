@@ -28,7 +28,7 @@ public static partial class Scenes
 		ProfilePanel(menu.MenuScreenArr[1]);
 		foreach (GameObject screen in menu.MenuScreenArr)
 			EngineHost.MakePrefab(screen);
-		menu.currObj = (GameObject)UnityEngine.Object.Instantiate(menu.MenuScreenArr[0]);
+		menu.currObj = UnityEngine.Object.Instantiate(menu.MenuScreenArr[0]);
 		menu.currObj.name = "MainMenuScreen";
 		Sound();
 	}

@@ -340,7 +340,7 @@ public class BulletFire : MonoBehaviour
 				if(isTouchDown && rightTouchPad.isFingerDown)
 				{
 				
-					GameObject o = Instantiate(FirePrefab)as GameObject;
+					GameObject o = Instantiate(FirePrefab);
 		
 					o.transform.position = FirePoints.transform.position;
 					o.transform.rotation = FirePoints.transform.rotation;
@@ -402,7 +402,7 @@ public class BulletFire : MonoBehaviour
 				// On desktop a click fires each time; there is no release check as on touch.
 				if(Input.GetMouseButtonDown(0))
 				{
-					GameObject o = Instantiate(FirePrefab)as GameObject;
+					GameObject o = Instantiate(FirePrefab);
 		
 					o.transform.position = FirePoints.transform.position;
 					o.transform.rotation = FirePoints.transform.rotation;		
@@ -508,7 +508,7 @@ public class BulletFire : MonoBehaviour
 	{
 		if(hitObj.name == "Bull_Skull")
 		{
-			GameObject brokenBox = Instantiate(SBoxHitParticle) as GameObject;
+			GameObject brokenBox = Instantiate(SBoxHitParticle);
 			brokenBox.transform.position = hitPoint;
 			Destroy(brokenBox,1);
 			
@@ -529,7 +529,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Rum Bottle")
 		{
-			GameObject brokenBox = Instantiate(SBoxHitParticle) as GameObject;
+			GameObject brokenBox = Instantiate(SBoxHitParticle);
 			brokenBox.transform.position = hitPoint;
 			Destroy(brokenBox,1);
 			
@@ -552,7 +552,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Pumkin")
 		{
-			GameObject brokenBox = Instantiate(SBoxHitParticle) as GameObject;
+			GameObject brokenBox = Instantiate(SBoxHitParticle);
 			brokenBox.transform.position = hitPoint;
 			Destroy(brokenBox,1);
 			
@@ -575,7 +575,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Star")
 		{
-			GameObject o = Instantiate(SnowManParticles[1])as GameObject;
+			GameObject o = Instantiate(SnowManParticles[1]);
 			o.transform.position = hitPoint;
 			
 			SoundManager.PlaySound (8, 1);
@@ -591,7 +591,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Christmasball")
 		{
-			GameObject o = Instantiate(SnowManParticles[0])as GameObject;
+			GameObject o = Instantiate(SnowManParticles[0]);
 			o.transform.position = hitPoint;
 			
 			SoundManager.PlaySound (8, 1);
@@ -609,7 +609,7 @@ public class BulletFire : MonoBehaviour
 		//----------------Cowboy Game----------------
 		else if(hitObj.name == "CBHat")
 		{
-			GameObject brokenBox = Instantiate(SBoxHitParticle) as GameObject;
+			GameObject brokenBox = Instantiate(SBoxHitParticle);
 			brokenBox.transform.position = hitPoint;
 			Destroy(brokenBox,1);
 			
@@ -632,7 +632,7 @@ public class BulletFire : MonoBehaviour
 		else if(hitObj.name == "SmallWC")
 		{
 			SoundManager.PlaySound (9, 1);
-			GameObject brokenBox = Instantiate(SBoxHitParticle) as GameObject;
+			GameObject brokenBox = Instantiate(SBoxHitParticle);
 			brokenBox.transform.position = hitPoint;
 			Destroy(brokenBox,1);
 			
@@ -656,7 +656,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Larten")
 		{
-			GameObject brokenBox = Instantiate(SBoxHitParticle) as GameObject;
+			GameObject brokenBox = Instantiate(SBoxHitParticle);
 			brokenBox.transform.position = hitPoint;
 			Destroy(brokenBox,1);
 			
@@ -694,7 +694,7 @@ public class BulletFire : MonoBehaviour
 			hitObj.GetComponent<Rigidbody>().isKinematic = false;
 			hitObj.GetComponent<Rigidbody>().useGravity = true;
 			
-			GameObject o = Instantiate(BarrelParticle)as GameObject;
+			GameObject o = Instantiate(BarrelParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 2f);
 			
@@ -730,7 +730,7 @@ public class BulletFire : MonoBehaviour
 		//--------------Wooden Board----------
 		else if(hitObj.tag == "WBoard")
 		{
-			GameObject o = Instantiate(BoxHitParticle)as GameObject;
+			GameObject o = Instantiate(BoxHitParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 1f);
 			
@@ -765,13 +765,13 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "WBox")
 		{
-			GameObject o = Instantiate(BoxHitParticle)as GameObject;
+			GameObject o = Instantiate(BoxHitParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 1f);
 		}
 		else if(hitObj.tag == "WCircle")
 		{
-			GameObject o = Instantiate(BoxHitParticle)as GameObject;
+			GameObject o = Instantiate(BoxHitParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 1f);
 			
@@ -832,7 +832,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "WMan")
 		{
-			GameObject o = Instantiate(BoxHitParticle)as GameObject;
+			GameObject o = Instantiate(BoxHitParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 1f);
 			
@@ -879,7 +879,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "WHorse")
 		{
-			GameObject o = Instantiate(BoxHitParticle)as GameObject;
+			GameObject o = Instantiate(BoxHitParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 1f);
 			
@@ -924,7 +924,7 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "SnowMan")
 		{
-			GameObject o = Instantiate(SnowManParticles[2])as GameObject;
+			GameObject o = Instantiate(SnowManParticles[2]);
 			o.transform.position = hitPoint;
 		
 			print (hitObj.tag + "<========SnowMan===========>" + hitObj.name); 
@@ -1024,13 +1024,13 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Ground")
 		{
-			GameObject o = Instantiate(GHitParticle)as GameObject;
+			GameObject o = Instantiate(GHitParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 1f);
 		}
 		else if(hitObj.name == "Pole" || hitObj.name == "wood_line" || hitObj.name == "wood_line02" || hitObj.name == "wooden kart wheels" || hitObj.name == "wooden_cart")
 		{
-			GameObject o = Instantiate(BoxHitParticle)as GameObject;
+			GameObject o = Instantiate(BoxHitParticle);
 			o.transform.position = hitPoint;
 			Destroy(o, 1f);
 		}
@@ -1292,7 +1292,7 @@ public class BulletFire : MonoBehaviour
 			Destroy(oldMark);
 		}
 		
-		GameObject o = Instantiate(bulletMarkPref)as GameObject;
+		GameObject o = Instantiate(bulletMarkPref);
 		o.transform.position = new Vector3(hitPos.x, hitPos.y , hitPos.z - 0.005f);
 		o.name = o.name.Split('(')[0] + BulletMarks.Count.ToString();
 		BulletMarks.Add(o.transform);
@@ -1309,7 +1309,7 @@ public class BulletFire : MonoBehaviour
 	{
 		String[] popStr = new String[]{"Ace-High","Afly","Bully For You!","Daisy","Bullseye"};
 			
-		GameObject txtPop = Instantiate(GetComponent<InGameUIHandler>().textPrefab)as GameObject;
+		GameObject txtPop = Instantiate(GetComponent<InGameUIHandler>().textPrefab);
 		txtPop.transform.position = new Vector3(20f,22f,-5f);
 		txtPop.transform.localScale = new Vector3(0f,0f,0f);
 		
@@ -1337,7 +1337,7 @@ public class BulletFire : MonoBehaviour
 	GameObject reloadText;
 	void reloadPopUp()
 	{
-		reloadText = Instantiate(GetComponent<InGameUIHandler>().textPrefab)as GameObject;
+		reloadText = Instantiate(GetComponent<InGameUIHandler>().textPrefab);
 		reloadText.transform.position = new Vector3(20f,20.5f,-5f);
 		
 		exSpriteFont txt = reloadText.GetComponent<exSpriteFont>();

@@ -82,7 +82,7 @@ public class GameWinAnim : MonoBehaviour
 				SoundManager.PlaySound (16, 1f);
 			}
 			// Each step spawns the particle on the star that just finished, not the one starting.
-			GameObject partical = Instantiate (scriptHolder.GetComponent<BulletFire> ().BoxHitParticle) as GameObject;
+			GameObject partical = Instantiate (scriptHolder.GetComponent<BulletFire> ().BoxHitParticle);
 			partical.transform.position = starArr [0].transform.position;
 			starArr [1].GetComponent<Renderer> ().enabled = true;
 			iTween.ScaleTo (starArr [1], iTween.Hash ("scale", new Vector3 (0.6f, 0.6f, 1f), "time", 0.1f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "ignoretimescale", true, "oncomplete", "setStarAnim1", "oncompletetarget", gameObject));
@@ -95,7 +95,7 @@ public class GameWinAnim : MonoBehaviour
 			if (SoundManager.IsBGSound) {
 				SoundManager.PlaySound (16, 1f);
 			}
-			GameObject partical = Instantiate (scriptHolder.GetComponent<BulletFire> ().BoxHitParticle) as GameObject;
+			GameObject partical = Instantiate (scriptHolder.GetComponent<BulletFire> ().BoxHitParticle);
 			partical.transform.position = starArr [1].transform.position;
 			starArr [2].GetComponent<Renderer> ().enabled = true;
 			iTween.ScaleTo (starArr [2], iTween.Hash ("scale", new Vector3 (0.6f, 0.6f, 1f), "time", 0.1f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "ignoretimescale", true, "oncomplete", "setStarAnim2", "oncompletetarget", gameObject));
@@ -108,7 +108,7 @@ public class GameWinAnim : MonoBehaviour
 	void setStarAnim2 ()
 	{
 		if (starArr.Length > 2 && starArr [2] != null) {
-			GameObject partical = Instantiate (scriptHolder.GetComponent<BulletFire> ().BoxHitParticle) as GameObject;
+			GameObject partical = Instantiate (scriptHolder.GetComponent<BulletFire> ().BoxHitParticle);
 			partical.transform.position = starArr [2].transform.position;
 		}
 	}

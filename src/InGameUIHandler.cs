@@ -397,7 +397,7 @@ public class InGameUIHandler : MonoBehaviour
 					// zones, which use the running total against RequireStars.
 					if(starData[4].Sum() < 15)
 					{
-						var textobj = Instantiate(textPrefab) as GameObject;
+						var textobj = Instantiate(textPrefab);
 						textobj.GetComponent<exSpriteFont>().text = "You have not earned enough stars to unlock Zone " +
 							(LevelManager.SelectedZone+2)+"."
 								+ "\n Try Zone " + (LevelManager.SelectedZone+1) +" levels again to earn more stars.";
@@ -410,7 +410,7 @@ public class InGameUIHandler : MonoBehaviour
 					// requirement of the next zone.
 					if(getCurrZoneStars(LevelManager.SelectedZone) < LevelManager.RequireStars[LevelManager.SelectedZone+1])
 					{
-						var textobj = Instantiate(textPrefab) as GameObject;
+						var textobj = Instantiate(textPrefab);
 						textobj.GetComponent<exSpriteFont>().text = "You have not earned enough stars to unlock Zone " +
 							(LevelManager.SelectedZone+2)+"."
 								+ "\n Try Zone " + (LevelManager.SelectedZone+1) +" levels again to earn more stars.";
@@ -1188,7 +1188,7 @@ public class InGameUIHandler : MonoBehaviour
 	}
 	public void GameCompletedPopUp ()
 	{
-		var goPopUp = Instantiate(UIScreenArr[10]) as GameObject;
+		var goPopUp = Instantiate(UIScreenArr[10]);
 		// The popup destroys itself after 3 s, and the win screen is invoked on the same delay so
 		// they hand off with no gap.
 		Destroy(goPopUp,3.0f);
@@ -1524,7 +1524,7 @@ public class InGameUIHandler : MonoBehaviour
 			UIScreenFlow.Remove(Index);
 		}
 		GameEngine.CurrentLayer = "Disable";
-		nextObj = Instantiate(UIScreenArr[Index]) as GameObject;
+		nextObj = Instantiate(UIScreenArr[Index]);
 		// Instantiate appends "(Clone)" to the name. Splitting at '(' brings back the prefab name
 		// that the checks below and elsewhere compare against, such as "PauseScreen" or
 		// "GameOver1Screen".

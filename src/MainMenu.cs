@@ -748,7 +748,7 @@ public class MainMenu : MonoBehaviour
             }
             // The copy is made before the old board is destroyed. It keeps the name
             // "ScoreBoardText", so the next call finds it by that name.
-            GameObject _newBoard = (GameObject)Instantiate(_ScoreText);
+            GameObject _newBoard = Instantiate(_ScoreText);
             _newBoard.name = "ScoreBoardText";
             _newBoard.transform.parent = currObj.transform;
             _newBoard.transform.position = new Vector3(_value1, 22.5f, 22f);
@@ -1550,7 +1550,7 @@ public class MainMenu : MonoBehaviour
             UIScreenFlow.Remove(Index);
         }
         GameEngine.CurrentLayer = "Disable";
-        nextObj = (GameObject)Instantiate(MenuScreenArr[Index]);
+        nextObj = Instantiate(MenuScreenArr[Index]);
         // Drops the "(Clone)" suffix that Instantiate adds, so name checks and FindChild lookups
         // match the prefab name.
         nextObj.name = nextObj.name.Split('(')[0];

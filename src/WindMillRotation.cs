@@ -22,7 +22,7 @@ public class WindMillRotation : MonoBehaviour
 
 	void birdsInit()
 	{
-		GameObject gameObj = Instantiate(birdPrefab)as GameObject;
+		GameObject gameObj = Instantiate(birdPrefab);
 
 		// The integer Range excludes 3, so each side is equally likely. The right-side bird is
 		// turned to face back.
