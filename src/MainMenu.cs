@@ -566,7 +566,7 @@ public class MainMenu : MonoBehaviour
         _zoneSelection = currObj.transform.FindChild("Buttons").gameObject;
         Transform _Tag1 = _zoneSelection.transform.FindChild("Zone5").FindChild("Tag");
         _Tag1.gameObject.SetActive(true);
-        _zoneSelection.transform.FindChild("Zone5".ToString()).FindChild("LockTag").gameObject.SetActive(false);
+        _zoneSelection.transform.FindChild("Zone5").FindChild("LockTag").gameObject.SetActive(false);
         _Tag1.FindChild("ScoreText").GetComponent<exSpriteFont>().text = scoreData[4].Sum().ToString();
         _Tag1.FindChild("TotalStars").GetComponent<exSpriteFont>().text = starData[4].Sum().ToString() + "/18";
         // Zone 6 is unlocked on screen only with at least 15 of the 18 zone 5 stars and at least
@@ -575,7 +575,7 @@ public class MainMenu : MonoBehaviour
         {
             Transform _Tag6 = _zoneSelection.transform.FindChild("Zone6").FindChild("Tag");
             _Tag6.gameObject.SetActive(true);
-            _zoneSelection.transform.FindChild("Zone6".ToString()).FindChild("LockTag").gameObject.SetActive(false);
+            _zoneSelection.transform.FindChild("Zone6").FindChild("LockTag").gameObject.SetActive(false);
             _Tag6.FindChild("ScoreText").GetComponent<exSpriteFont>().text = scoreData[5].Sum().ToString();
             _Tag6.FindChild("TotalStars").GetComponent<exSpriteFont>().text = starData[5].Sum().ToString() + "/18";
         }
@@ -1566,8 +1566,7 @@ public class MainMenu : MonoBehaviour
             FlurryAnalytics.logEvent("Store Visits", dict);
         }
 
-        Component[] _c = nextObj.GetComponents(typeof(SetCoinValue));
-        if (_c.Length > 0)
+        if (nextObj.GetComponents(typeof(SetCoinValue)).Length > 0)
         {
             nextObj.GetComponent<SetCoinValue>().setCointValue();
         }
