@@ -72,18 +72,18 @@ public class LevelManager : MonoBehaviour {
 		 // Base seconds per level, indexed by zone * 6 + level - 1, with 36 entries.
 		 LevelTimeArr= new float[]{26,23,32,31,27,104, 29,23,17,31,23,88, 19,80,73,73,59,69,69,33,56,54,99, 76,70,97,149, 76,78,60,133, 83, 123,107,133,135};
 		
-		// This local hides the static CurrLevel, which this method leaves unchanged. Example: zone
-		// 1, level 3 gives 6 + 3 - 1 = 8; index 0 stays 0.
-		int CurrLevel = (SelectedZone * 6) + SelectedLevel;
+		// The static CurrLevel is left unchanged here. Example: zone 1, level 3 gives 6 + 3 - 1 = 8;
+		// index 0 stays 0.
+		int levelIndex = (SelectedZone * 6) + SelectedLevel;
 		
-		if(CurrLevel>0)
-		CurrLevel--;
+		if(levelIndex>0)
+		levelIndex--;
 		
 		CurrLevelStars = 0;
 		CurrLevelScores = 0;
 		
 		// LevelArray must hold a level object for every index the time table covers.
-		CurrLevelObj = LevelArray[CurrLevel];
+		CurrLevelObj = LevelArray[levelIndex];
 		CurrLevelObj.SetActive(true);
 		targetObjArray = CurrLevelObj.GetComponent<LevelInfo>().TargetObjects;
 		 MaxLevelScore = CurrLevelObj.GetComponent<LevelInfo>().MaxLevelScore;
@@ -91,14 +91,14 @@ public class LevelManager : MonoBehaviour {
 		isLevelComplete = false;
 		// Integer division adds 3 s per full group of six targets, plus 5 s from zone 2 on.
 		// Example: index 8 (17 s), 13 targets, zone 1 gives 17 + 2 * 3 + 0 = 23 s.
-		Seconds = ((LevelTimeArr[CurrLevel]) + (TargetCount/6) * 3) + getExtraTime(SelectedZone);  
+		Seconds = ((LevelTimeArr[levelIndex]) + (TargetCount/6) * 3) + getExtraTime(SelectedZone);  
 		// The cast applies to Seconds before the division, so 83.0 gives 1.
 		Minutes = (int)Seconds / 60;
 		
 		MainClass.minutes = Minutes;
 		MainClass.GamePlayTimer = Seconds;
 		// Example: 13 targets at index 8 give 13 + 1 + 2 = 16 bullets.
-		MainClass.TotalBullets = TargetCount + (CurrLevel/6) + 2;
+		MainClass.TotalBullets = TargetCount + (levelIndex/6) + 2;
 			
 		GetComponent<BulletFire>().gunUpgrade();
 		
