@@ -1139,19 +1139,19 @@ public class BulletFire : MonoBehaviour
 		Vector3 dir = (wMan.transform.position - hitPoint);
 		dir = dir.normalized;
 		dir = Vector3.forward;
-		int distCount = 0;
+		int disableCount = 0;
 		
 		foreach(Transform t in wMan.transform)
 		{
 			if(t.tag == "Disable")
 			{
-				distCount++;
+				disableCount++;
 			}
 		}
 		
 		// The figure falls only when two parts are disabled, counting the part the caller just
 		// tagged; a single hit plays a ricochet sound.
-		if(distCount == 2 )
+		if(disableCount == 2 )
 		{
 			wMan.GetComponent<Rigidbody>().isKinematic = false;
 			wMan.GetComponent<Rigidbody>().useGravity = true;
@@ -1184,17 +1184,17 @@ public class BulletFire : MonoBehaviour
 		float minForceVal = 500f;
 		dir = Vector3.forward;
 		
-		int distCount = 0;
+		int disableCount = 0;
 		
 		foreach(Transform t in wHorse.transform)
 		{
 			if(t.tag == "Disable")
 			{
-				distCount++;
+				disableCount++;
 			}
 		}
 		
-		if(distCount == 2 )
+		if(disableCount == 2 )
 		{
 			wHorse.GetComponent<Rigidbody>().isKinematic = false;
 			wHorse.GetComponent<Rigidbody>().useGravity = true;
@@ -1228,17 +1228,17 @@ public class BulletFire : MonoBehaviour
 		float minForceVal = 500f;
 		dir = Vector3.forward;
 		
-		int distCount = 0;
+		int disableCount = 0;
 		
 		foreach(Transform t in sMan.transform)
 		{
 			if(t.tag == "Disable")
 			{
-				distCount++;
+				disableCount++;
 			}
 		}
 		
-		if(distCount == 2 )
+		if(disableCount == 2 )
 		{
 			sMan.GetComponent<Rigidbody>().isKinematic = false;
 			sMan.GetComponent<Rigidbody>().useGravity = true;
