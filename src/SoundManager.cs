@@ -52,7 +52,7 @@ public class SoundManager : MonoBehaviour
 
     public static void PlaySound(int index)
     {
-        int sourcecnt=0;
+        int sourceIndex=0;
         if (isClipAlReadyPlay(index))
             return;
         for (int i = 0; i < GameASource.Length; i++)
@@ -61,32 +61,32 @@ public class SoundManager : MonoBehaviour
             {
                 if (!GameASource[i + 1].isPlaying)
                 {
-                    sourcecnt = i + 1;
+                    sourceIndex = i + 1;
                     break;
                 }
             }
             else
             { 
-                sourcecnt=GameASource.Length-1;
+                sourceIndex=GameASource.Length-1;
             }
         }
-        GameASource[sourcecnt].clip = InGameSound[index];
-        GameASource[sourcecnt].Play();
+        GameASource[sourceIndex].clip = InGameSound[index];
+        GameASource[sourceIndex].Play();
        
-        GameASource[sourcecnt].volume = 1;
+        GameASource[sourceIndex].volume = 1;
         if (IsGameSound)
         {
-            if (GameASource[sourcecnt].mute)
-                GameASource[sourcecnt].mute = false;
+            if (GameASource[sourceIndex].mute)
+                GameASource[sourceIndex].mute = false;
         }
         else
         {
-            GameASource[sourcecnt].mute = true;
+            GameASource[sourceIndex].mute = true;
         }
     }
     public static void PlaySound(int index,float volume)
     {
-        int sourcecnt = 0;
+        int sourceIndex = 0;
         if (isClipAlReadyPlay(index))
             return;
         for (int i = 0; i < GameASource.Length; i++)
@@ -95,28 +95,28 @@ public class SoundManager : MonoBehaviour
             {
                 if (!GameASource[i + 1].isPlaying)
                 {
-                    sourcecnt = i + 1;
+                    sourceIndex = i + 1;
                     break;
                 }
             }
             else
             {
-                sourcecnt = GameASource.Length - 1;
+                sourceIndex = GameASource.Length - 1;
             }
         }
 
-        GameASource[sourcecnt].clip = InGameSound[index];
-        GameASource[sourcecnt].Play();
-        GameASource[sourcecnt].volume = volume;
+        GameASource[sourceIndex].clip = InGameSound[index];
+        GameASource[sourceIndex].Play();
+        GameASource[sourceIndex].volume = volume;
 
         if (IsGameSound)
         {
-            if (GameASource[sourcecnt].mute)
-                GameASource[sourcecnt].mute = false;
+            if (GameASource[sourceIndex].mute)
+                GameASource[sourceIndex].mute = false;
         }
         else
         {
-            GameASource[sourcecnt].mute = true;
+            GameASource[sourceIndex].mute = true;
         }
     }
 
