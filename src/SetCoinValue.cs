@@ -6,22 +6,22 @@ public class SetCoinValue : MonoBehaviour {
 	public exSpriteFont TextObj;
 	public void setCointValue()
 	{
-		Vector3 temp1 = StoreButton.localPosition;
-		print (temp1);
+		Vector3 buttonPos = StoreButton.localPosition;
+		print (buttonPos);
 
-		string TempCoinValue = LevelManager.TotalCoins.ToString();
+		string coinText = LevelManager.TotalCoins.ToString();
 
-		TextObj.text = TempCoinValue;
+		TextObj.text = coinText;
 
-		int CoinCountgetvalue = TempCoinValue.Length;
+		int digitCount = coinText.Length;
 
-		StoreButton.localPosition = new Vector3(1.9f,temp1.y,temp1.z);
+		StoreButton.localPosition = new Vector3(1.9f,buttonPos.y,buttonPos.z);
 
-		temp1 = StoreButton.localPosition;
+		buttonPos = StoreButton.localPosition;
 
 		// Button x grows 0.31 per digit, so 250 coins (3 digits) gives 0.6 + 0.93 = 1.53.
-		float val = (CoinCountgetvalue* .31f);
+		float val = (digitCount* .31f);
 
-		StoreButton.localPosition = new Vector3(.6f+ val,temp1.y,temp1.z);
+		StoreButton.localPosition = new Vector3(.6f+ val,buttonPos.y,buttonPos.z);
 	}
 }
