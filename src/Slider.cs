@@ -46,10 +46,10 @@ public class Slider : MonoBehaviour {
         {
             if (isSlider)
             {
-                Vector3 temp = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPos.z);
+                Vector3 touchPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPos.z);
                 // Subtracting the camera and parent positions brings the world point into the
                 // pointer's parent frame.
-                currPos = guiCam.GetComponent<Camera>().ScreenToWorldPoint(temp)- (guiCam.transform.position + Pointer.transform.parent.localPosition);
+                currPos = guiCam.GetComponent<Camera>().ScreenToWorldPoint(touchPoint)- (guiCam.transform.position + Pointer.transform.parent.localPosition);
                 if (Application.loadedLevelName == "MainMenu")
                 {
                     smoothX = Mathf.Lerp(smoothX, currPos.x,15f * Time.deltaTime);
@@ -65,9 +65,9 @@ public class Slider : MonoBehaviour {
             if (isSlider)
 	        {  
                 // Sensitivity is written only on release. Example: a pointer at 1.2 gives 0.2.
-                float temp = smoothX / 6f;
-                MouseLook.dynamicSensivity = temp;
-                     print(smoothX +    "sensivity================>" + temp);
+                float sensitivity = smoothX / 6f;
+                MouseLook.dynamicSensivity = sensitivity;
+                     print(smoothX +    "sensivity================>" + sensitivity);
                     		
                 isSlider = false;
 	         }
