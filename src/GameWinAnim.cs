@@ -12,7 +12,7 @@ public class GameWinAnim : MonoBehaviour
 	public AudioClip[] clips;
 	exSpriteFont[] textArr;
 	GameObject[] starArr;
-	int count, multi, caseNo;
+	int count, step, caseNo;
 	// Use this for initialization
 	void Start ()
 	{
@@ -46,9 +46,9 @@ public class GameWinAnim : MonoBehaviour
 		textArr [4].text = MainClass.TotalBullets.ToString ();
 		// Counting step is a tenth of the shown score so the count-up takes about ten frames; e.g.
 		// score 250 gives step 25. Integer division can give 0, hence the floor of 1.
-		multi = (LevelManager.CurrLevelScores - LevelManager.CurrTimeBonus) * 10 / 100;
-		if (multi <= 0) {
-			multi = 1;
+		step = (LevelManager.CurrLevelScores - LevelManager.CurrTimeBonus) * 10 / 100;
+		if (step <= 0) {
+			step = 1;
 		}
 		// On the last level of zone 5 the NextLevel button is renamed, so whatever looks it up by
 		// name sees "MainMenu" instead.
@@ -122,7 +122,7 @@ public class GameWinAnim : MonoBehaviour
 	{
 		switch (caseNo) {
 		case 1:
-			count += multi;
+			count += step;
 			// When the count passes the target the exact target is written, so overshoot from the
 			// step size never shows.
 			if (LevelManager.CurrLevelScores - LevelManager.CurrTimeBonus >= count) {
@@ -135,14 +135,14 @@ public class GameWinAnim : MonoBehaviour
 				textArr [0].text = (LevelManager.CurrLevelScores - LevelManager.CurrTimeBonus).ToString ();
 				caseNo = 2;
 				count = 0;
-				multi = LevelManager.CurrTimeBonus * 10 / 100;
-				if (multi <= 0) {
-					multi = 1;
+				step = LevelManager.CurrTimeBonus * 10 / 100;
+				if (step <= 0) {
+					step = 1;
 				}
 			}
 			break;
 		case 2:
-			count += multi;
+			count += step;
 			if (LevelManager.CurrTimeBonus >= count) {
 				textArr [1].text = count.ToString ();
 			} else {
@@ -153,14 +153,14 @@ public class GameWinAnim : MonoBehaviour
 				textArr [1].text = LevelManager.CurrTimeBonus.ToString ();
 				caseNo = 3;
 				count = 0;
-				multi = LevelManager.CurrLevelScores * 10 / 100;
-				if (multi <= 0) {
-					multi = 1;
+				step = LevelManager.CurrLevelScores * 10 / 100;
+				if (step <= 0) {
+					step = 1;
 				}
 			}
 			break;
 		case 3:
-			count += multi;
+			count += step;
 			if (LevelManager.CurrLevelScores >= count) {
 				textArr [2].text = count.ToString ();
 			} else {	
