@@ -73,13 +73,13 @@ public Vector2 position
 			}
 	}
 	void Awake() {
-		Rect tempRect;
-		tempRect = gameObject.GetComponent<GUITexture> ().pixelInset;
+		Rect inset;
+		inset = gameObject.GetComponent<GUITexture> ().pixelInset;
 		// Named pads size themselves to the screen: the left pad covers two thirds of the width
 		// and the right pad one third. Example: at 1920 wide, 1280 and 640 pixels.
 		if (name == "LeftTouchPad") {
 						gameObject.GetComponent<GUITexture> ().pixelInset = new Rect (0, 
-                                                                                     tempRect.y, 
+                                                                                     inset.y, 
                                                                                      Screen.width - Screen.width/3f,
                                                                                      Screen.height);
 				} 
@@ -94,7 +94,7 @@ public Vector2 position
 		// A square one seventh of the screen width, placed 4% in from the left.
 		if (name == "LeftTouchPad2") {
 			gameObject.GetComponent<GUITexture> ().pixelInset = new Rect (Screen.width*0.04f, 
-			                                                              tempRect.y, 
+			                                                              inset.y, 
 			                                                              Screen.width/7,
 			                                                              Screen.width/7);
 		}
@@ -200,7 +200,7 @@ public Vector2 position
 	void FixedUpdate() {
 		
 		int i = 0;
-		int t = Input.touchCount;
+		int touchCount = Input.touchCount;
 		
 		#region HANDLE TAP TIMING
 		if (tapTimeWindow > 0)
@@ -215,13 +215,13 @@ public Vector2 position
 		#endregion
 
 		// With no touches at all, the stick is released every step.
-		if (t == 0)	
+		if (touchCount == 0)	
 		{
 			Restart();
 		}
 		else
 		{
-			for (; i < t; i++)
+			for (; i < touchCount; i++)
 			{
 				Touch touch = Input.GetTouch(i);
 				Vector2 guiTouchPos = touch.position - guiTouchOffset;
