@@ -528,11 +528,11 @@ public class InGameUIHandler : MonoBehaviour
 			break;
 		case "BGSound":
 		{
-			Transform tmpObj = arg.Container.transform.parent;
+			Transform soundButton = arg.Container.transform.parent;
 			if(SoundManager.IsGameSound)
 			{
-				tmpObj.FindChild("SoundOff").GetComponent<Renderer>().enabled = true;
-				tmpObj.FindChild("SoundOn").GetComponent<Renderer>().enabled = false;
+				soundButton.FindChild("SoundOff").GetComponent<Renderer>().enabled = true;
+				soundButton.FindChild("SoundOn").GetComponent<Renderer>().enabled = false;
 				SoundManager.IsGameSound = false;
 				SoundManager.PauseSound();
 				SoundManager.IsSFXSound = false;
@@ -540,8 +540,8 @@ public class InGameUIHandler : MonoBehaviour
 			}
 			else
 			{
-				tmpObj.FindChild("SoundOff").GetComponent<Renderer>().enabled =false;
-				tmpObj.FindChild("SoundOn").GetComponent<Renderer>().enabled = true;
+				soundButton.FindChild("SoundOff").GetComponent<Renderer>().enabled =false;
+				soundButton.FindChild("SoundOn").GetComponent<Renderer>().enabled = true;
 				SoundManager.IsGameSound = true;
 				SoundManager.ResumeSound();
 				SoundManager.IsSFXSound = true;
@@ -552,18 +552,18 @@ public class InGameUIHandler : MonoBehaviour
 		}
 		case "SFXSound":
 		{
-			Transform tmpObj = arg.Container.transform.parent;
+			Transform soundButton = arg.Container.transform.parent;
 			if(SoundManager.IsBGSound)
 			{
-				tmpObj.FindChild("SoundOff").GetComponent<Renderer>().enabled = true;
-				tmpObj.FindChild("SoundOn").GetComponent<Renderer>().enabled = false;
+				soundButton.FindChild("SoundOff").GetComponent<Renderer>().enabled = true;
+				soundButton.FindChild("SoundOn").GetComponent<Renderer>().enabled = false;
 				SoundManager.IsBGSound = false;
 				SoundManager.setBGSound();
 			}
 			else
 			{
-				tmpObj.FindChild("SoundOff").GetComponent<Renderer>().enabled =false;
-				tmpObj.FindChild("SoundOn").GetComponent<Renderer>().enabled = true;
+				soundButton.FindChild("SoundOff").GetComponent<Renderer>().enabled =false;
+				soundButton.FindChild("SoundOn").GetComponent<Renderer>().enabled = true;
 				SoundManager.IsBGSound = true;
 				SoundManager.setBGSound();
 			}
@@ -694,8 +694,8 @@ public class InGameUIHandler : MonoBehaviour
 			GameEngine.CurrentLayer = "Disable";
 			isNextZone = false;
 			arg.Container.transform.parent.gameObject.SetActive(false);
-			GameObject przTemp =  arg.Container.transform.root.FindChild("Buttons").gameObject;
-			iTween.MoveTo (przTemp, iTween.Hash ("x",-19f,"islocal",true, 
+			GameObject zoneButtons =  arg.Container.transform.root.FindChild("Buttons").gameObject;
+			iTween.MoveTo (zoneButtons, iTween.Hash ("x",-19f,"islocal",true, 
 			                                "ignoretimescale",true,
 			                                     "time",0.2f,
 			                                     "easetype",iTween.EaseType.linear,
@@ -720,9 +720,9 @@ public class InGameUIHandler : MonoBehaviour
 	void VibrateButton(Transform parentObj){
 
 		Debug.Log("BEfore INvoke");
-		GameObject temp = parentObj.FindChild("Lock").gameObject;
-		vibrateButton = temp;
-		iTween.ShakePosition (temp, iTween.Hash("x",0.2f,
+		GameObject lockObj = parentObj.FindChild("Lock").gameObject;
+		vibrateButton = lockObj;
+		iTween.ShakePosition (lockObj, iTween.Hash("x",0.2f,
 		                                        "time",0.5f,
 		                                        "ignoretimescale",true));
 		// The 0.55 s stop comes a little after the 0.5 s shake, so the lock returns to rest.
@@ -981,26 +981,26 @@ public class InGameUIHandler : MonoBehaviour
 		{
 			// Back pops the last screen number pushed onto UIScreenFlow. On an empty stack Count-1
 			// is -1 and the index throws, so every path into the shop must push its origin first.
-			int tmpInt =  UIScreenFlow[UIScreenFlow.Count-1];
+			int previousScreen =  UIScreenFlow[UIScreenFlow.Count-1];
 			UIScreenFlow.RemoveAt(UIScreenFlow.Count-1);
 			// 7 is pushed by the game-over popup's Shop button. Going back from it runs
 			// setGameOverScreen instead of rebuilding the popup, so the player lands on the
 			// matching win or game-over screen.
-			if(tmpInt == 7)
+			if(previousScreen == 7)
 			{
 				setGameOverScreen();
 			}
 			else
 			{
-				createNextScreen(tmpInt);
+				createNextScreen(previousScreen);
 			}
 			// Zone (8) and level (5) screens need their star and score data filled in again after
 			// createNextScreen, because a freshly instantiated prefab shows only its defaults.
-			if(tmpInt == 8)
+			if(previousScreen == 8)
 			{
 				setZoneSelectionUI();
 			}
-			else if(tmpInt == 5)
+			else if(previousScreen == 5)
 			{
 				setLevelUI();
 			}
@@ -1114,14 +1114,14 @@ public class InGameUIHandler : MonoBehaviour
 		case "Back":
 			// Same pop as the shop's Back. It needs a non-empty UIScreenFlow, and it never treats
 			// 7 specially, so the popup screen itself is rebuilt.
-			int tmpInt =  UIScreenFlow[UIScreenFlow.Count-1];
+			int previousScreen =  UIScreenFlow[UIScreenFlow.Count-1];
 			UIScreenFlow.RemoveAt(UIScreenFlow.Count-1);
-			createNextScreen(tmpInt);
-			if(tmpInt == 8)
+			createNextScreen(previousScreen);
+			if(previousScreen == 8)
 			{
 				setZoneSelectionUI();
 			}
-			else if(tmpInt == 5)
+			else if(previousScreen == 5)
 			{
 				setLevelUI();
 			}
@@ -1153,9 +1153,9 @@ public class InGameUIHandler : MonoBehaviour
 		
 		// The score submitted to the board is the earlier accumulated total plus this level's
 		// score, keyed by the leaderboard ID of the selected zone.
-		int tmptotalscore = LevelManager.TotalScore + LevelManager.CurrLevelScores;
+		int totalScore = LevelManager.TotalScore + LevelManager.CurrLevelScores;
 		Debug.Log("IN Game ui Handler"+LevelManager.SelectedZone);
-		PlayGameServices.submitScore(MainMenu.GameCenteId[LevelManager.SelectedZone],tmptotalscore);
+		PlayGameServices.submitScore(MainMenu.GameCenteId[LevelManager.SelectedZone],totalScore);
 		SoundManager.PlayBGSound((int)SoundType.gameOver);
 		RightTouchPad.SetActive(false);
 		UIScreenFlow = null;
@@ -1206,8 +1206,8 @@ public class InGameUIHandler : MonoBehaviour
 		if(MainMenu.IsAdsEnable())
 		{
 		}
-		int tmptotalscore = LevelManager.TotalScore + LevelManager.CurrLevelScores;
-		PlayGameServices.submitScore(MainMenu.GameCenteId[LevelManager.SelectedZone],tmptotalscore);
+		int totalScore = LevelManager.TotalScore + LevelManager.CurrLevelScores;
+		PlayGameServices.submitScore(MainMenu.GameCenteId[LevelManager.SelectedZone],totalScore);
 		
 		SoundManager.PlayBGSound((int)SoundType.complete);
 		RightTouchPad.SetActive(false);
@@ -1267,16 +1267,16 @@ public class InGameUIHandler : MonoBehaviour
 	void setZoneSelectionUI()
 	{
 		isNextZone = true;
-		GameObject przTemp;
-		List<int> scoreTemp = new List<int>();
-		List<int> starTemp = new List<int>();
+		GameObject zoneButtons;
+		List<int> zoneScores = new List<int>();
+		List<int> zoneStars = new List<int>();
 		if (LevelManager.CompletedLevel > 0) 
 		{
 			// scoreData and starData must already be filled by getNextLevelInfo. Every caller
 			// reaches this through setLevelUI, getCurrZoneStars or that method.
 			for (int i=0; i < scoreData.Count; i++) {
-				scoreTemp.Add (scoreData [i].Sum ());
-				starTemp.Add (starData [i].Sum ());
+				zoneScores.Add (scoreData [i].Sum ());
+				zoneStars.Add (starData [i].Sum ());
 			}
 			
 			// One more zone tag is shown when the current zone already has an unlocked level, so
@@ -1286,11 +1286,11 @@ public class InGameUIHandler : MonoBehaviour
 				ZonesToOpen++;
 			
 			currObj.transform.FindChild ("StaticButtons").transform.FindChild ("TotalStars")
-				.FindChild ("Text").GetComponent<exSpriteFont> ().text = (starTemp[0] + starTemp[1] + starTemp[2] + starTemp[3]).ToString ();
-			przTemp =  currObj.transform.FindChild ("Buttons").gameObject;
+				.FindChild ("Text").GetComponent<exSpriteFont> ().text = (zoneStars[0] + zoneStars[1] + zoneStars[2] + zoneStars[3]).ToString ();
+			zoneButtons =  currObj.transform.FindChild ("Buttons").gameObject;
 			if(LevelManager.SelectedZone >= 4)
 			{
-				przTemp.transform.localPosition = new Vector3 (-19, przTemp.transform.localPosition.y, przTemp.transform.localPosition.z);
+				zoneButtons.transform.localPosition = new Vector3 (-19, zoneButtons.transform.localPosition.y, zoneButtons.transform.localPosition.z);
 				currObj.transform.FindChild ("StaticButtons").transform.FindChild ("ZoneNext").gameObject.SetActive (false);
 				isNextZone = false;
 				currObj.transform.FindChild ("SnowTextures").gameObject.SetActive (true);			
@@ -1302,18 +1302,18 @@ public class InGameUIHandler : MonoBehaviour
 			// The chain object is looked up before the loop below hides LockTag, since the chain
 			// is a child of LockTag.
 			if (isUnlockNewLevel && LevelManager.SelectedZone < 3) {
-				chainObj = przTemp.transform.FindChild ("Zone" + (LevelManager.ZoneNo + 1)).FindChild ("LockTag").FindChild ("LockChain").gameObject;
+				chainObj = zoneButtons.transform.FindChild ("Zone" + (LevelManager.ZoneNo + 1)).FindChild ("LockTag").FindChild ("LockChain").gameObject;
 			}
 			for (int j=0; j<ZonesToOpen; j++) {
 				Transform tag;
-				tag = przTemp.transform.FindChild ("Zone" + (j + 1).ToString ()).FindChild ("Tag");
+				tag = zoneButtons.transform.FindChild ("Zone" + (j + 1).ToString ()).FindChild ("Tag");
 				if(j != 0)
 				{
 					tag.gameObject.SetActive (true);
-					przTemp.transform.FindChild ("Zone" + (j + 1).ToString ()).FindChild ("LockTag").gameObject.SetActive (false);
+					zoneButtons.transform.FindChild ("Zone" + (j + 1).ToString ()).FindChild ("LockTag").gameObject.SetActive (false);
 				}
-				tag.FindChild ("ScoreText").GetComponent<exSpriteFont> ().text = scoreTemp[j].ToString();
-				tag.FindChild ("TotalStars").GetComponent<exSpriteFont> ().text = starTemp[j].ToString () + "/18";
+				tag.FindChild ("ScoreText").GetComponent<exSpriteFont> ().text = zoneScores[j].ToString();
+				tag.FindChild ("TotalStars").GetComponent<exSpriteFont> ().text = zoneStars[j].ToString () + "/18";
 			}
 			if (LevelManager.SelectedZone < 3) {
 				if (isUnlockNewLevel) {
@@ -1328,26 +1328,26 @@ public class InGameUIHandler : MonoBehaviour
 		}
 		
 		{//		always remaining part
-			przTemp =  currObj.transform.FindChild ("Buttons").gameObject;
+			zoneButtons =  currObj.transform.FindChild ("Buttons").gameObject;
 			Transform tag1;
-			tag1 = przTemp.transform.FindChild ("Zone" + (5).ToString ()).FindChild ("Tag");
+			tag1 = zoneButtons.transform.FindChild ("Zone" + (5).ToString ()).FindChild ("Tag");
 			tag1.gameObject.SetActive (true);
-			przTemp.transform.FindChild ("Zone" + (5).ToString ()).FindChild ("LockTag").gameObject.SetActive (false);
+			zoneButtons.transform.FindChild ("Zone" + (5).ToString ()).FindChild ("LockTag").gameObject.SetActive (false);
 			tag1.FindChild ("ScoreText").GetComponent<exSpriteFont> ().text = scoreData[4].Sum().ToString();
 			tag1.FindChild ("TotalStars").GetComponent<exSpriteFont> ().text = starData[4].Sum().ToString () + "/18";
 			if(starData[4].Sum () >= 15 && LevelManager.NewCompletedLevel >= 6)
 			{
 				Transform tag;
-				tag = przTemp.transform.FindChild ("Zone" + (6).ToString ()).FindChild ("Tag");
+				tag = zoneButtons.transform.FindChild ("Zone" + (6).ToString ()).FindChild ("Tag");
 				tag.gameObject.SetActive (true);
-				przTemp.transform.FindChild ("Zone" + (6).ToString ()).FindChild ("LockTag").gameObject.SetActive (false);
+				zoneButtons.transform.FindChild ("Zone" + (6).ToString ()).FindChild ("LockTag").gameObject.SetActive (false);
 				tag.FindChild ("ScoreText").GetComponent<exSpriteFont> ().text = scoreData[5].Sum().ToString();
 				tag.FindChild ("TotalStars").GetComponent<exSpriteFont> ().text = starData[5].Sum().ToString () + "/18";
 			}
 			// Runs when the player has just unlocked the first night zone and is playing zone 5
 			// (index 4). It breaks zone 6's chain the same way as above.
 			if (LevelManager.SelectedZone == 4 && isUnlockNewLevel) {
-				chainObj = przTemp.transform.FindChild ("Zone" + (6)).FindChild ("LockTag").FindChild ("LockChain").gameObject;
+				chainObj = zoneButtons.transform.FindChild ("Zone" + (6)).FindChild ("LockTag").FindChild ("LockChain").gameObject;
 				chainObj.transform.parent = null;
 				chainObj.SetActive (true);
 				StartCoroutine (chainBrakeAnim ());
@@ -1387,9 +1387,9 @@ public class InGameUIHandler : MonoBehaviour
 			{
 				levelObj.FindChild ("Level"+ (i + 1).ToString ()).FindChild ("Lock").gameObject.SetActive(false);
 			}
-			Transform scoreTemp = levelObj.FindChild ("Level" + (i + 1).ToString ()).FindChild ("ScoreText");
-			scoreTemp.gameObject.SetActive (true);
-			scoreTemp.GetComponent<exSpriteFont>().text = scores[i].ToString();
+			Transform scoreText = levelObj.FindChild ("Level" + (i + 1).ToString ()).FindChild ("ScoreText");
+			scoreText.gameObject.SetActive (true);
+			scoreText.GetComponent<exSpriteFont>().text = scores[i].ToString();
 			
 			// All three stars are cleared first, because the prefab may show some as already
 			// earned.
@@ -1438,16 +1438,16 @@ public class InGameUIHandler : MonoBehaviour
 		// completed levels.
 		LevelManager.CompletedLevel = (LevelManager.ZoneNo) * 6 + LevelManager.CurrLevel;
 		// Starts at -1 so that the first i%6==0 step moves it to zone 0 before any value is added.
-		int tempInt = -1;
+		int zone = -1;
 		// Scores and Stars are flat arrays read in blocks of 6 per zone. The loop runs
 		// TotalZone*TotalZone times, so it matches TotalZone*6 only when TotalZone is 6. With 6
 		// zones, indices 0-5 go to zone 0, 6-11 to zone 1, and so on up to 35.
 		for (int i=0; i<LevelManager.TotalZone*LevelManager.TotalZone; i++) {
 			if (i % 6 == 0) {
-				tempInt++;
+				zone++;
 			}
-			scoreData [tempInt].Add (XMLParsingClass.PlayerSelection.Scores [i]);
-			starData [tempInt].Add (XMLParsingClass.PlayerSelection.Stars [i]);
+			scoreData [zone].Add (XMLParsingClass.PlayerSelection.Scores [i]);
+			starData [zone].Add (XMLParsingClass.PlayerSelection.Stars [i]);
 		}
 	}
 	public int getCurrZoneStars(int ZoneNo)
