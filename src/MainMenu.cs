@@ -518,7 +518,7 @@ public class MainMenu : MonoBehaviour
         GameObject _zoneSelection = currObj.transform.FindChild("Buttons").gameObject;
         List<int> _stars = new List<int>();
         List<int> _score = new List<int>();
-        int _index = 0;
+        int _zonesToLabel = 0;
         if (LevelManager.CompletedLevel > 0)
         {
             foreach (int i in scoreData.Keys)
@@ -528,10 +528,10 @@ public class MainMenu : MonoBehaviour
             }
             // Number of zones to label: every finished zone, plus the current one if any level in
             // it is done. For example, ZoneNo 2 with CurrLevel 3 labels 3 zones.
-            _index = LevelManager.ZoneNo;
+            _zonesToLabel = LevelManager.ZoneNo;
             if (LevelManager.CurrLevel > 0)
             {
-                _index++;
+                _zonesToLabel++;
             }
             currObj.transform.FindChild("StaticButtons").transform.FindChild("TotalStars").FindChild("Text").GetComponent<exSpriteFont>().text = ((_stars[0] + _stars[1] + _stars[2] + _stars[3])).ToString();
             _zoneSelection = currObj.transform.FindChild("Buttons").gameObject;
@@ -546,7 +546,7 @@ public class MainMenu : MonoBehaviour
                 currObj.transform.FindChild("StaticButtons").transform.FindChild("TotalStars").FindChild("Text").GetComponent<exSpriteFont>().text = ((starData[4].Sum() + starData[5].Sum())).ToString();
                 currObj.transform.FindChild("Title").gameObject.SetActive(false);
             }
-            for (int i = 0; i < _index; i++)
+            for (int i = 0; i < _zonesToLabel; i++)
             {
                 Transform _Tag = _zoneSelection.transform.FindChild("Zone" + (i + 1)).FindChild("Tag");
                 // Zone 1 has no lock to remove, so only its text is set.
@@ -701,18 +701,18 @@ public class MainMenu : MonoBehaviour
         totalHSScreen = hsScreenList.Count - 1;
     }
     /// <summary>
-    /// Puts the board for hsScreenList[ZoneHScore] on screen. id 0 updates in place; +1 or -1
-    /// slides a copy in from the right or left.
+    /// Puts the board for hsScreenList[ZoneHScore] on screen. A direction of 0 updates in place; +1
+    /// or -1 slides a copy in from the right or left.
     /// </summary>
-    private void setZoneScoreValues(int id)
+    private void setZoneScoreValues(int direction)
     {
-        int i = hsScreenList[ZoneHScore];
-        List<int> _value = scoreData[i];
+        int _zone = hsScreenList[ZoneHScore];
+        List<int> _scores = scoreData[_zone];
         string _text = string.Empty;
         string _number = string.Empty;
-        for (int j = 0; j < _value.Count; j++)
+        for (int j = 0; j < _scores.Count; j++)
         {
-            _text = _text + _value[j].ToString() + "\n";
+            _text = _text + _scores[j].ToString() + "\n";
             _number = _number + (j + 1).ToString() + "\n";
         }
         GameObject _ScoreText = currObj.transform.FindChild("ScoreBoardText").gameObject;
@@ -721,7 +721,7 @@ public class MainMenu : MonoBehaviour
         {
             currObj.transform.FindChild("Buttons").FindChild("RightButton").gameObject.SetActive(false);
         }
-        if (_value.Sum() > 0)
+        if (_scores.Sum() > 0)
         {
             currObj.transform.FindChild("Buttons").FindChild("Share").gameObject.SetActive(true);
         }
@@ -729,36 +729,36 @@ public class MainMenu : MonoBehaviour
         {
             currObj.transform.FindChild("Buttons").FindChild("Share").gameObject.SetActive(false);
         }
-        if (id == 0)
+        if (direction == 0)
         {
             _ScoreText.transform.FindChild("SNumber").GetComponent<exSpriteFont>().text = _number;
             _ScoreText.transform.FindChild("Score").GetComponent<exSpriteFont>().text = _text;
-            TotalZScore = _value.Sum();
+            TotalZScore = _scores.Sum();
             _ScoreText.transform.FindChild("TotalScore").GetComponent<exSpriteFont>().text = TotalZScore.ToString();
-            _ScoreText.transform.FindChild("Title").FindChild("Text").GetComponent<exSpriteFont>().text = "ZONE " + (i + 1).ToString() + " SCORES";
+            _ScoreText.transform.FindChild("Title").FindChild("Text").GetComponent<exSpriteFont>().text = "ZONE " + (_zone + 1).ToString() + " SCORES";
         }
         else
         {
             // Start x of the new board: -40 when paging left, +40 when paging right. The old board
             // moves the opposite way.
-            float _value1 = -40;
-            if (id > 0)
+            float _startX = -40;
+            if (direction > 0)
             {
-                _value1 = 40;
+                _startX = 40;
             }
             // The copy is made before the old board is destroyed. It keeps the name
             // "ScoreBoardText", so the next call finds it by that name.
             GameObject _newBoard = Instantiate(_ScoreText);
             _newBoard.name = "ScoreBoardText";
             _newBoard.transform.parent = currObj.transform;
-            _newBoard.transform.position = new Vector3(_value1, 22.5f, 22f);
+            _newBoard.transform.position = new Vector3(_startX, 22.5f, 22f);
             _newBoard.transform.FindChild("SNumber").GetComponent<exSpriteFont>().text = _number;
             _newBoard.transform.FindChild("Score").GetComponent<exSpriteFont>().text = _text;
-            TotalZScore = _value.Sum();
+            TotalZScore = _scores.Sum();
             _newBoard.transform.FindChild("TotalScore").GetComponent<exSpriteFont>().text = TotalZScore.ToString();
-            _newBoard.transform.FindChild("Title").FindChild("Text").GetComponent<exSpriteFont>().text = "ZONE " + (i + 1).ToString() + " SCORES";
+            _newBoard.transform.FindChild("Title").FindChild("Text").GetComponent<exSpriteFont>().text = "ZONE " + (_zone + 1).ToString() + " SCORES";
             iTween.MoveTo(_newBoard, iTween.Hash("x", 20f, "time", 0.2f, "easetype", iTween.EaseType.linear, "oncomplete", "nextSBoard", "oncompletetarget", this.gameObject));
-            iTween.MoveTo(_ScoreText, iTween.Hash("x", -_value1, "time", 0.1f, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(_ScoreText, iTween.Hash("x", -_startX, "time", 0.1f, "easetype", iTween.EaseType.linear));
             // The old board is destroyed once its 0.1 s move ends. Input stays off until
             // nextSBoard runs at the end of the 0.2 s move.
             Destroy(_ScoreText, 0.1f);
@@ -904,15 +904,15 @@ public class MainMenu : MonoBehaviour
                 Debug.Log(arg.Container.transform.parent.gameObject.name);
                 break;
             case "Back":
-                int a = UIScreenFlow[(UIScreenFlow.Count - 1)];
+                int _previous = UIScreenFlow[(UIScreenFlow.Count - 1)];
                 UIScreenFlow.RemoveAt((UIScreenFlow.Count - 1)); ;
-                createNextScreen(a);
+                createNextScreen(_previous);
                 Debug.Log(arg.Container.transform.parent.gameObject.name);
                 break;
             case "CreditBack":
-                a = UIScreenFlow[(UIScreenFlow.Count - 1)];
+                _previous = UIScreenFlow[(UIScreenFlow.Count - 1)];
                 UIScreenFlow.RemoveAt((UIScreenFlow.Count - 1)); ;
-                createNextScreen(a);
+                createNextScreen(_previous);
                 Debug.Log(arg.Container.transform.parent.gameObject.name);
                 break;
             case "LeftButton":
@@ -974,10 +974,10 @@ public class MainMenu : MonoBehaviour
     /// <param name="ParentObj"></param>
     private void setShopText(Transform ParentObj)
     {
-        Transform _tempTransform = ParentObj.FindChild("Text");
-        _tempTransform.GetComponent<exSpriteFont>().text = "Owned";
+        Transform _textObj = ParentObj.FindChild("Text");
+        _textObj.GetComponent<exSpriteFont>().text = "Owned";
         // Shifts the text left to fill the space left by the hidden coin icon.
-        _tempTransform.localPosition = new Vector3(-0.05f, _tempTransform.localPosition.y, _tempTransform.localPosition.z);
+        _textObj.localPosition = new Vector3(-0.05f, _textObj.localPosition.y, _textObj.localPosition.z);
         ParentObj.FindChild("Coin").gameObject.SetActive(false);
         XMLParsingClass.PlayerSelection.GunUpGrade = LevelManager.GunUpGrade;
         XMLParsingClass.PlayerSelection.TotalCoins = LevelManager.TotalCoins;
@@ -1009,9 +1009,9 @@ public class MainMenu : MonoBehaviour
     /// <param name="arg"></param>
     private void GunShopEvent(ButtonEventArgs arg)
     {
-        Transform _tempTransform = arg.Container.transform.parent;
+        Transform _button = arg.Container.transform.parent;
         Dictionary<string, string> dict = new Dictionary<string, string>();
-        switch (_tempTransform.name)
+        switch (_button.name)
         {
             case "Gun1":
                 // Only unowned upgrades can be bought. Coins are taken and the slot is flagged
@@ -1022,7 +1022,7 @@ public class MainMenu : MonoBehaviour
                     {
                         LevelManager.TotalCoins -= InGameUIHandler.GunPrice[0];
                         LevelManager.GunUpGrade[0] = 1;
-                        setShopText(_tempTransform);
+                        setShopText(_button);
                         checkGunUpdate();
                         dict.Add("Purchased", "40% More Stability");
                         FlurryAnalytics.logEvent("Shop Purchase", dict);
@@ -1033,7 +1033,7 @@ public class MainMenu : MonoBehaviour
                         createNextScreen(3);
                     }
                 }
-                Debug.Log(_tempTransform.name);
+                Debug.Log(_button.name);
                 break;
             case "Gun2":
                 if (LevelManager.GunUpGrade[1] == 0)
@@ -1042,7 +1042,7 @@ public class MainMenu : MonoBehaviour
                     {
                         LevelManager.TotalCoins -= InGameUIHandler.GunPrice[1];
                         LevelManager.GunUpGrade[1] = 1;
-                        setShopText(_tempTransform);
+                        setShopText(_button);
                         checkGunUpdate();
                         dict.Add("Purchased", "35% More Accuracy");
                         FlurryAnalytics.logEvent("Shop Purchase", dict);
@@ -1053,7 +1053,7 @@ public class MainMenu : MonoBehaviour
                         createNextScreen(3);
                     }
                 }
-                Debug.Log(_tempTransform.name);
+                Debug.Log(_button.name);
                 break;
             case "Gun3":
                 if (LevelManager.GunUpGrade[2] == 0)
@@ -1062,7 +1062,7 @@ public class MainMenu : MonoBehaviour
                     {
                         LevelManager.TotalCoins -= InGameUIHandler.GunPrice[2];
                         LevelManager.GunUpGrade[2] = 1;
-                        setShopText(_tempTransform);
+                        setShopText(_button);
                         checkGunUpdate();
                         dict.Add("Purchased", "25% More Recoil");
                         FlurryAnalytics.logEvent("Shop Purchase", dict);
@@ -1073,7 +1073,7 @@ public class MainMenu : MonoBehaviour
                         createNextScreen(3);
                     }
                 }
-                Debug.Log(_tempTransform.name);
+                Debug.Log(_button.name);
                 break;
             case "Gun4":
                 if (LevelManager.GunUpGrade[3] == 0)
@@ -1082,7 +1082,7 @@ public class MainMenu : MonoBehaviour
                     {
                         LevelManager.TotalCoins -= InGameUIHandler.GunPrice[3];
                         LevelManager.GunUpGrade[3] = 1;
-                        setShopText(_tempTransform);
+                        setShopText(_button);
                         checkGunUpdate();
                         dict.Add("Purchased", "50% More Fire Rate");
                         FlurryAnalytics.logEvent("Shop Purchase", dict);
@@ -1093,16 +1093,16 @@ public class MainMenu : MonoBehaviour
                         createNextScreen(3);
                     }
                 }
-                Debug.Log(_tempTransform.name);
+                Debug.Log(_button.name);
                 break;
             case "Shop":
-                Debug.Log(_tempTransform.name);
+                Debug.Log(_button.name);
                 break;
 
             case "Store":
                 UIScreenFlow.Add(6);
                 createNextScreen(3);
-                Debug.Log(_tempTransform.name);
+                Debug.Log(_button.name);
                 break;
             case "Back":
                 int _back = UIScreenFlow[(UIScreenFlow.Count - 1)];
@@ -1118,7 +1118,7 @@ public class MainMenu : MonoBehaviour
                 {
                     setLevelUI();
                 }
-                Debug.Log(_tempTransform.name);
+                Debug.Log(_button.name);
                 AdCallManager.instance.CallAd(AdCallManager.instance.adNetworkNoforCancelScreen, AdCallManager.instance.cancelPlacementID);
                 break;
             default:
@@ -1318,11 +1318,11 @@ public class MainMenu : MonoBehaviour
     void setLevelUI()
     {
         List<int> _stars = starData[LevelManager.SelectedZone];
-        List<int> _values = scoreData[LevelManager.SelectedZone];
-        LevelManager.TotalScore = _values.Sum();
+        List<int> _scores = scoreData[LevelManager.SelectedZone];
+        LevelManager.TotalScore = _scores.Sum();
         currObj.transform.FindChild("Title").FindChild("Text").GetComponent<exSpriteFont>().text = "ZONE " + (LevelManager.SelectedZone + 1).ToString() + " LEVELS";
         Transform _level = currObj.transform.FindChild("Buttons");
-        for (int i = 0; i < _values.Count; i++)
+        for (int i = 0; i < _scores.Count; i++)
         {
             // After the loop this is the count of levels shown, including the first zero-score
             // level.
@@ -1334,7 +1334,7 @@ public class MainMenu : MonoBehaviour
             }
             Transform _scoreText = _level.FindChild("Level" + (i + 1)).FindChild("ScoreText");
             _scoreText.gameObject.SetActive(true);
-            _scoreText.GetComponent<exSpriteFont>().text = _values[i].ToString();
+            _scoreText.GetComponent<exSpriteFont>().text = _scores[i].ToString();
             // All three stars are cleared first, because the buttons come from the prefab.
             for (int j = 0; j < 3; j++)
             {
@@ -1349,7 +1349,7 @@ public class MainMenu : MonoBehaviour
                 }
             }
             // A zero score means not yet cleared, so later levels stay locked.
-            if (_values[i] == 0)
+            if (_scores[i] == 0)
             {
                 break;
             }
