@@ -340,10 +340,10 @@ public class BulletFire : MonoBehaviour
 				if(isTouchDown && rightTouchPad.isFingerDown)
 				{
 				
-					GameObject o = Instantiate(FirePrefab);
+					GameObject fireEffect = Instantiate(FirePrefab);
 		
-					o.transform.position = FirePoints.transform.position;
-					o.transform.rotation = FirePoints.transform.rotation;
+					fireEffect.transform.position = FirePoints.transform.position;
+					fireEffect.transform.rotation = FirePoints.transform.rotation;
 					
 					if(LevelManager.GunUpGrade[2] == 1)
 					{
@@ -402,10 +402,10 @@ public class BulletFire : MonoBehaviour
 				// On desktop a click fires each time; there is no release check as on touch.
 				if(Input.GetMouseButtonDown(0))
 				{
-					GameObject o = Instantiate(FirePrefab);
+					GameObject fireEffect = Instantiate(FirePrefab);
 		
-					o.transform.position = FirePoints.transform.position;
-					o.transform.rotation = FirePoints.transform.rotation;		
+					fireEffect.transform.position = FirePoints.transform.position;
+					fireEffect.transform.rotation = FirePoints.transform.rotation;		
 					
 					if(LevelManager.GunUpGrade[2] == 1)
 					{
@@ -575,8 +575,8 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Star")
 		{
-			GameObject o = Instantiate(SnowManParticles[1]);
-			o.transform.position = hitPoint;
+			GameObject particle = Instantiate(SnowManParticles[1]);
+			particle.transform.position = hitPoint;
 			
 			SoundManager.PlaySound (8, 1);
 			
@@ -591,8 +591,8 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Christmasball")
 		{
-			GameObject o = Instantiate(SnowManParticles[0]);
-			o.transform.position = hitPoint;
+			GameObject particle = Instantiate(SnowManParticles[0]);
+			particle.transform.position = hitPoint;
 			
 			SoundManager.PlaySound (8, 1);
 			
@@ -694,9 +694,9 @@ public class BulletFire : MonoBehaviour
 			hitObj.GetComponent<Rigidbody>().isKinematic = false;
 			hitObj.GetComponent<Rigidbody>().useGravity = true;
 			
-			GameObject o = Instantiate(BarrelParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 2f);
+			GameObject particle = Instantiate(BarrelParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 2f);
 			
 			float radius = 2f;
 			float force = 300f;
@@ -730,9 +730,9 @@ public class BulletFire : MonoBehaviour
 		//--------------Wooden Board----------
 		else if(hitObj.tag == "WBoard")
 		{
-			GameObject o = Instantiate(BoxHitParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 1f);
+			GameObject particle = Instantiate(BoxHitParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 1f);
 			
 			// Board ring names "1" to "4" are nested two levels below the board root, hence
 			// parent.parent.
@@ -765,15 +765,15 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "WBox")
 		{
-			GameObject o = Instantiate(BoxHitParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 1f);
+			GameObject particle = Instantiate(BoxHitParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 1f);
 		}
 		else if(hitObj.tag == "WCircle")
 		{
-			GameObject o = Instantiate(BoxHitParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 1f);
+			GameObject particle = Instantiate(BoxHitParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 1f);
 			
 			if(hitObj.name == "RotateCircle")
 			{
@@ -832,9 +832,9 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "WMan")
 		{
-			GameObject o = Instantiate(BoxHitParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 1f);
+			GameObject particle = Instantiate(BoxHitParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 1f);
 			
 			if(hitObj.name == "Wooden_Man")
 			{
@@ -879,9 +879,9 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "WHorse")
 		{
-			GameObject o = Instantiate(BoxHitParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 1f);
+			GameObject particle = Instantiate(BoxHitParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 1f);
 			
 			if(hitObj.name == "Wooden_Horse")
 			{
@@ -924,8 +924,8 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.tag == "SnowMan")
 		{
-			GameObject o = Instantiate(SnowManParticles[2]);
-			o.transform.position = hitPoint;
+			GameObject particle = Instantiate(SnowManParticles[2]);
+			particle.transform.position = hitPoint;
 		
 			print (hitObj.tag + "<========SnowMan===========>" + hitObj.name); 
 			if(hitObj.name == "Snowman")
@@ -1024,15 +1024,15 @@ public class BulletFire : MonoBehaviour
 		}
 		else if(hitObj.name == "Ground")
 		{
-			GameObject o = Instantiate(GHitParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 1f);
+			GameObject particle = Instantiate(GHitParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 1f);
 		}
 		else if(hitObj.name == "Pole" || hitObj.name == "wood_line" || hitObj.name == "wood_line02" || hitObj.name == "wooden kart wheels" || hitObj.name == "wooden_cart")
 		{
-			GameObject o = Instantiate(BoxHitParticle);
-			o.transform.position = hitPoint;
-			Destroy(o, 1f);
+			GameObject particle = Instantiate(BoxHitParticle);
+			particle.transform.position = hitPoint;
+			Destroy(particle, 1f);
 		}
 		
 		// Ground hits get dust only; every other hit leaves a mark parented to the object so it
@@ -1292,12 +1292,12 @@ public class BulletFire : MonoBehaviour
 			Destroy(oldMark);
 		}
 		
-		GameObject o = Instantiate(bulletMarkPref);
-		o.transform.position = new Vector3(hitPos.x, hitPos.y , hitPos.z - 0.005f);
-		o.name = o.name.Split('(')[0] + BulletMarks.Count.ToString();
-		BulletMarks.Add(o.transform);
+		GameObject mark = Instantiate(bulletMarkPref);
+		mark.transform.position = new Vector3(hitPos.x, hitPos.y , hitPos.z - 0.005f);
+		mark.name = mark.name.Split('(')[0] + BulletMarks.Count.ToString();
+		BulletMarks.Add(mark.transform);
 		
-		o.transform.parent = hitObj.transform;
+		mark.transform.parent = hitObj.transform;
 		
 	}
 	
