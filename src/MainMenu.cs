@@ -178,7 +178,7 @@ public class MainMenu : MonoBehaviour
         }
         // Fresh back stack; every forward navigation pushes the screen it leaves.
         UIScreenFlow = new List<int>();
-        SoundManager.PlayBGSound(0);
+        SoundManager.PlayBGSound((int)SoundType.StorySelection);
         isRestoreEvent = false;
         GameEngine.CurrentLayer = "Base";
         NotificationCentre.AddObserver(this, "gotFocusEvent");
