@@ -395,7 +395,7 @@ public class InGameUIHandler : MonoBehaviour
 				{
 					// Zone index 4 is gated by its own stars against a fixed 15, unlike the day
 					// zones, which use the running total against RequireStars.
-					if(starData[4].Sum() < 15)
+					if(starData[4].Sum() < LevelManager.MinStarInZone)
 					{
 						var textobj = Instantiate(textPrefab);
 						textobj.GetComponent<exSpriteFont>().text = "You have not earned enough stars to unlock Zone " +
@@ -1335,7 +1335,7 @@ public class InGameUIHandler : MonoBehaviour
 			zoneButtons.transform.FindChild ("Zone" + (5).ToString ()).FindChild ("LockTag").gameObject.SetActive (false);
 			tag1.FindChild ("ScoreText").GetComponent<exSpriteFont> ().text = scoreData[4].Sum().ToString();
 			tag1.FindChild ("TotalStars").GetComponent<exSpriteFont> ().text = starData[4].Sum().ToString () + "/18";
-			if(starData[4].Sum () >= 15 && LevelManager.NewCompletedLevel >= 6)
+			if(starData[4].Sum () >= LevelManager.MinStarInZone && LevelManager.NewCompletedLevel >= 6)
 			{
 				Transform tag;
 				tag = zoneButtons.transform.FindChild ("Zone" + (6).ToString ()).FindChild ("Tag");

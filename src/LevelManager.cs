@@ -195,7 +195,7 @@ public class LevelManager : MonoBehaviour {
 		
 		
 			// The NewZone check makes this unlock fire only once.
-			if(GetComponent<InGameUIHandler>().getZoneStars(SelectedZone)>=15 && XMLParsingClass.PlayerSelection.NewZone!=2)
+			if(GetComponent<InGameUIHandler>().getZoneStars(SelectedZone)>=MinStarInZone && XMLParsingClass.PlayerSelection.NewZone!=2)
 			{
 				
 				InGameUIHandler.isUnlockNewLevel = true;

@@ -571,7 +571,7 @@ public class MainMenu : MonoBehaviour
         _Tag1.FindChild("TotalStars").GetComponent<exSpriteFont>().text = starData[4].Sum().ToString() + "/18";
         // Zone 6 is unlocked on screen only with at least 15 of the 18 zone 5 stars and at least
         // six new-zone levels done.
-        if (starData[4].Sum() >= 15 && LevelManager.NewCompletedLevel >= 6)
+        if (starData[4].Sum() >= LevelManager.MinStarInZone && LevelManager.NewCompletedLevel >= 6)
         {
             Transform _Tag6 = _zoneSelection.transform.FindChild("Zone6").FindChild("Tag");
             _Tag6.gameObject.SetActive(true);
