@@ -9,8 +9,8 @@ using UnityEngine;
 /// The profile scenes "ProfileUI" / "ProfileUILandscape" (one layout: login and sign-up panels for
 /// ProfileSettings and CreateProfile), the profile panel of "MainMenu" (ProfileMainMenu), the
 /// "VideoPlay" scene and the message box's prefabs. The web service points at Program.Server.
-/// The framework's jobs that no scene of the game calls get buttons of their own in the profile
-/// scenes (FrameworkJobs). The profile camera looks toward -z, as MessageBox expects of the
+/// The framework's methods that no scene of the game calls get buttons of their own in the
+/// profile scenes (FrameworkCalls). The profile camera looks toward -z, as MessageBox expects of the
 /// "GUICamera"; rows are placed in screen units (x right, y up) through Place.
 /// </summary>
 public static partial class Scenes
@@ -59,15 +59,15 @@ public static partial class Scenes
 		Label("09_Submit", signUp, 3, -1, "SUBMIT");
 		settings.CloseCreateProfile = Label("15_CloseButton", signUp, 8, 4.5f, "X").gameObject;
 
-		// The framework's other jobs: a row of buttons, a music wheel and a circular menu.
-		FrameworkJobs jobs = cam.gameObject.AddComponent<FrameworkJobs>();
-		jobs.Cam = cam;
+		// The framework's other parts: a row of buttons, a music wheel and a circular menu.
+		FrameworkCalls calls = cam.gameObject.AddComponent<FrameworkCalls>();
+		calls.Cam = cam;
 		Transform row = Place("Jobs", null, 0, 0, -10);
 		string[] names = { "ShowMessage", "Review", "Feedback", "Support", "DailyBonus", "HighScores", "ResetScores", "OpenMail" };
 		for (int i = 0; i < names.Length; i++)
 			Label(names[i], row, 2.4f * i - 8.4f, -4.5f, names[i]);
-		jobs.BoardNames = Label("BoardNames", row, -7.5f, -3.5f, "");
-		jobs.BoardScores = Label("BoardScores", row, -5, -3.5f, "");
+		calls.BoardNames = Label("BoardNames", row, -7.5f, -3.5f, "");
+		calls.BoardScores = Label("BoardScores", row, -5, -3.5f, "");
 
 		Transform wheel = Place("MusicWheel", null, 7.5f, 1.5f, -10);
 		Place("RingOffset", wheel, 0, 0, 0).gameObject.AddComponent<MeshRenderer>();
@@ -82,7 +82,7 @@ public static partial class Scenes
 		rotation.DisplayText = "VOLUME";
 		rotation.IsDisplayValue = true;
 		rotation.Value = 50;
-		jobs.Wheel = ring;
+		calls.Wheel = ring;
 
 		GameObject menu = Place("CircularMenu", null, -7.5f, 1.5f, -10).gameObject;
 		menu.AddComponent<MeshFilter>().mesh = new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(2.4f, 2.4f, 0.1f)) };
@@ -92,7 +92,7 @@ public static partial class Scenes
 		for (int i = 0; i < 5; i++)
 			Place("Slot" + i, rides.TouchPositionContainer.transform, i - 2, 1.5f, 0);
 		rides.TouchPosition = 2;
-		jobs.Menu = menu.transform;
+		calls.Menu = menu.transform;
 	}
 
 	// The profile panel of the main menu (ProfileMainMenu) and the options screen's Profile button.
@@ -216,10 +216,10 @@ public static partial class Scenes
 }
 
 /// <summary>
-/// Stands in for the callers that the framework's jobs have in no scene of this game: a tap on a
-/// job's button calls the game's own method, and every result is printed ("[Jobs] ...").
+/// Stands in for the callers that the framework's methods have in no scene of this game: a tap on
+/// a button calls the game's own method, and every result is printed ("[Jobs] ...").
 /// </summary>
-public class FrameworkJobs : MonoBehaviour
+public class FrameworkCalls : MonoBehaviour
 {
 	public Camera Cam;
 	public Transform Wheel, Menu;
