@@ -1391,11 +1391,11 @@ public class BulletFire : MonoBehaviour
 			if(Input.GetMouseButtonDown(0))
 			{
 				
-				Ray ray1 = camObj.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
-				RaycastHit hit1;
-				if (Physics.Raycast(ray1, out hit1))
+				Ray clickRay = camObj.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
+				RaycastHit clickHit;
+				if (Physics.Raycast(clickRay, out clickHit))
 				{
-					if(hit1.collider.gameObject.name == "Reload")
+					if(clickHit.collider.gameObject.name == "Reload")
 					{
 						SoundManager.PlaySound(17, 1f);
 						reloadGun();
