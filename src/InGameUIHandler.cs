@@ -63,9 +63,9 @@ public class InGameUIHandler : MonoBehaviour
 	{
 		Singleton<GoogleMobileAdsScript>.Me.InterstitialClosed -= Me_InterstitialClosed;
 	}
-	void Me_InterstitialClosed (string obj)
+	void Me_InterstitialClosed (string adUnitId)
 	{
-		AdsAward(obj);
+		AdsAward(adUnitId);
 	}
 	// Use this for initialization
 	void Start () 
