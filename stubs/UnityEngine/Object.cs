@@ -59,7 +59,7 @@ namespace UnityEngine
 	static class Cloner
 	{
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		static readonly Assembly Engine = typeof(Object).Assembly;
+		static readonly Assembly EngineAssembly = typeof(Object).Assembly;
 
 		public static Object Clone(Object original)
 		{
@@ -121,7 +121,7 @@ namespace UnityEngine
 			for (Type t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
 			{
 				if (t == typeof(Object) || t == typeof(Component) || t == typeof(MonoBehaviour) || t == typeof(Transform)) continue;
-				bool engine = t.Assembly == Engine;
+				bool engine = t.Assembly == EngineAssembly;
 				foreach (FieldInfo f in t.GetFields(Fields))
 				{
 					if (f.IsInitOnly || f.IsLiteral) continue;
