@@ -62,7 +62,7 @@ public static partial class Scenes
 		// The framework's other parts: a row of buttons, a music wheel and a circular menu.
 		FrameworkCalls calls = cam.gameObject.AddComponent<FrameworkCalls>();
 		calls.Cam = cam;
-		Transform row = Place("Jobs", null, 0, 0, -10);
+		Transform row = Place("Calls", null, 0, 0, -10);
 		string[] names = { "ShowMessage", "Review", "Feedback", "Support", "DailyBonus", "HighScores", "ResetScores", "OpenMail" };
 		for (int i = 0; i < names.Length; i++)
 			Label(names[i], row, 2.4f * i - 8.4f, -4.5f, names[i]);
@@ -217,7 +217,7 @@ public static partial class Scenes
 
 /// <summary>
 /// Stands in for the callers that the framework's methods have in no scene of this game: a tap on
-/// a button calls the game's own method, and every result is printed ("[Jobs] ...").
+/// a button calls the game's own method, and every result is printed ("[Calls] ...").
 /// </summary>
 public class FrameworkCalls : MonoBehaviour
 {
@@ -304,6 +304,6 @@ public class FrameworkCalls : MonoBehaviour
 
 	static void Log(string text)
 	{
-		Debug.Log("[Jobs] " + text);
+		Debug.Log("[Calls] " + text);
 	}
 }

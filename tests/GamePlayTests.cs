@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10-17 through the level scenes: the player aims and fires with the touch pads and taps
+/// The level scenes: the player aims and fires with the touch pads and taps
 /// the screens' buttons (host's Player and Program.Tap).
 /// </summary>
 public class GamePlayTests : EngineTest

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Boot and main-menu jobs (jobs.md 1-9): from "Splash" into "MainMenu", then taps on the
+/// Boot and main menu: from "Splash" into "MainMenu", then taps on the
 /// buttons' screen points as a player's.
 /// </summary>
 public class MenuTests : EngineTest

@@ -8,7 +8,7 @@ using Xunit;
 using ZalraVio.Gaming.Engine;
 
 /// <summary>
-/// Profile and framework jobs (jobs.md 23-30): the profile scene typed into as a player, the web
+/// Profile and framework: the profile scene typed into as a player, the web
 /// service stand-in, the save files, the message box and the language texts.
 /// </summary>
 public class ProfileTests : EngineTest
@@ -147,7 +147,7 @@ public class ProfileTests : EngineTest
 		Vector3 point = GameObject.FindWithTag("GUICamera").GetComponent<Camera>().WorldToScreenPoint(no.transform.position);
 		string at = Mathf.RoundToInt(point.x) + " " + Mathf.RoundToInt(point.y);
 		Play("drag " + at + " " + at + " 1", "frames 1");
-		Assert.Contains("[Jobs] message box answered: No", Log.ToString());
+		Assert.Contains("[Calls] message box answered: No", Log.ToString());
 		Assert.False(GameEngine.IsMessageOn);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<MessageBox>());
 	}

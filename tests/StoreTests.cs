@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Store, purchases, notifications, ads and the review gate (jobs.md 18-22) from the host's start,
+/// Store, purchases, notifications, ads and the review gate from the host's start,
 /// with the ad config served by the server stand-in. What a test makes owned is consumed after it.
 /// </summary>
 public class StoreTests : EngineTest
