@@ -72,7 +72,7 @@ public class ProfileMainMenu : MonoBehaviour
 	public static string RetypePassword = string.Empty;
 		
 	private static ProfileMainMenu instance;
-	private DateTime dt;
+	private DateTime cursorDateTime;
 	private bool isCursor;
 	private float camYOffset;
 	private string lastLayer;
@@ -176,7 +176,7 @@ public class ProfileMainMenu : MonoBehaviour
 				{	
 					case "BGFName":
 					_SFXController.AudioPlaySFX( _PGS.TouchClipNo );
-					dt = DateTime.UtcNow;
+					cursorDateTime = DateTime.UtcNow;
 					isFirstName = true; 
 					keyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable, false, false, false, false);
 						if(!string.IsNullOrEmpty(TMFirstName.text))
@@ -189,7 +189,7 @@ public class ProfileMainMenu : MonoBehaviour
 						
 					case "BGLName":
 					_SFXController.AudioPlaySFX( _PGS.TouchClipNo );
-					dt = DateTime.UtcNow;
+					cursorDateTime = DateTime.UtcNow;
 					isLastName = true;
 					keyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable, false, false, false, false);
 						if(!string.IsNullOrEmpty(TMLastName.text))
@@ -202,7 +202,7 @@ public class ProfileMainMenu : MonoBehaviour
 
 					case "BGOPassword":
 						_SFXController.AudioPlaySFX( _PGS.TouchClipNo );
-						dt = DateTime.UtcNow;
+						cursorDateTime = DateTime.UtcNow;
 						isOldPassword = true;
 						// The fifth argument turns on secure (masked) mode for the system
 						// keyboard.
@@ -217,7 +217,7 @@ public class ProfileMainMenu : MonoBehaviour
 						
 					case "BGNPassword":
 						_SFXController.AudioPlaySFX( _PGS.TouchClipNo );
-						dt = DateTime.UtcNow;
+						cursorDateTime = DateTime.UtcNow;
 						isNewPassword = true;
 						keyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable, false, false, true, false);
 						TMNewPassword.text = string.Empty;
@@ -228,7 +228,7 @@ public class ProfileMainMenu : MonoBehaviour
 			
 					case "BGRTNPassword":
 						_SFXController.AudioPlaySFX( _PGS.TouchClipNo );
-						dt = DateTime.UtcNow;
+						cursorDateTime = DateTime.UtcNow;
 						isRetypeNewPassword = true;
 						keyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.ASCIICapable, false, false, true, false);
 						TMRetypePassword.text = string.Empty;
@@ -612,12 +612,12 @@ public class ProfileMainMenu : MonoBehaviour
                                                               0.250f);
 		}
 		
-		// Toggles the cursor every 0.8 s. Tapping a field resets dt, so the cursor phase restarts
-		// on every tap.
-		if(dt.AddSeconds(0.8f) < DateTime.UtcNow)
+		// Toggles the cursor every 0.8 s. Tapping a field resets cursorDateTime, so the cursor phase
+		// restarts on every tap.
+		if(cursorDateTime.AddSeconds(0.8f) < DateTime.UtcNow)
 		{
 			isCursor = !isCursor;	
-			dt = DateTime.UtcNow;
+			cursorDateTime = DateTime.UtcNow;
 		}
 		
 		// keyboard is non-null here because the field flags are set only right after
@@ -644,9 +644,9 @@ public class ProfileMainMenu : MonoBehaviour
 		
 		if(isFirstName && keyboard.done)
 		{	
-			string tempText = keyboard.text;	
-			TMFirstName.text = tempText;	
-			FirstName = tempText;
+			string typedText = keyboard.text;	
+			TMFirstName.text = typedText;	
+			FirstName = typedText;
 			isFirstName = false;
 			isMoveScreen = false;
 		}
@@ -673,9 +673,9 @@ public class ProfileMainMenu : MonoBehaviour
 		
 		if(isLastName && keyboard.done)
 		{	
-			string tempText = keyboard.text;	
-			TMLastName.text = tempText;				
-			LastName = tempText;
+			string typedText = keyboard.text;	
+			TMLastName.text = typedText;				
+			LastName = typedText;
 			isLastName = false;
 			isMoveScreen = false;
 		}
