@@ -290,7 +290,7 @@ public class CreateProfile : MonoBehaviour
         #region Update - Datetime
         // The cursor blinks every 0.8 s. Tapping a field resets the timer, so the blink restarts
         // from that moment.
-        if (cursorDateTime.AddSeconds(0.800) < DateTime.UtcNow)
+        if (cursorDateTime.AddSeconds(IxlaVel.Gaming.Engine._PGS.CURSOR_SPEED) < DateTime.UtcNow)
         {
             isCursor = !isCursor;
             cursorDateTime = DateTime.UtcNow;

@@ -614,7 +614,7 @@ public class ProfileMainMenu : MonoBehaviour
 		
 		// Toggles the cursor every 0.8 s. Tapping a field resets cursorDateTime, so the cursor phase
 		// restarts on every tap.
-		if(cursorDateTime.AddSeconds(0.8f) < DateTime.UtcNow)
+		if(cursorDateTime.AddSeconds(_PGS.CURSOR_SPEED) < DateTime.UtcNow)
 		{
 			isCursor = !isCursor;	
 			cursorDateTime = DateTime.UtcNow;
