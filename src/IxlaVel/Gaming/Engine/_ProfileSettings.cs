@@ -669,27 +669,27 @@ namespace IxlaVel.Gaming.Engine
 				if(_PGS.CurrentProfile.RegType == "EMail" )
 				{
 					IDictionary<string, string> output = new Dictionary<string, string>();
-					int i;
+					int verificationCode;
 					// Only profiles marked "no" are checked with the server. Anything else counts
 					// as verified (120).
 					if(_PGS.CurrentProfile.IsVerified.ToLower() == "no")
 					{	
 						if (GameEngine.IsInternetConnection ())
 						{
-							i = _WebServiceManager.IsUserVerified(_PGS.CurrentProfile.EMailID, ref output);
+							verificationCode = _WebServiceManager.IsUserVerified(_PGS.CurrentProfile.EMailID, ref output);
 						}
 						else
 						{
 							// An unverified user who is offline gets code 1, which sends them back
 							// to the login panel instead of into the game.
-							i = 1;
+							verificationCode = 1;
 						}
 					}
 					else
 					{
-						i = 120;
+						verificationCode = 120;
 					}
-					switch (i)
+					switch (verificationCode)
 					{
 						case 120 : 
 							_PGS.CurrentProfile.IsVerified = "Yes";
