@@ -302,9 +302,9 @@ namespace IxlaVel.Gaming.Engine
             string name = CurrentProfile.FirstName + " " + CurrentProfile.LastName;
             string subject = ApplicationName ;
 
-            int val = _WebServiceManager.UserSupport(email, name, feedback, subject);
+            int statusCode = _WebServiceManager.UserSupport(email, name, feedback, subject);
             // The numeric result from the web service is used as the key for the message text.
-            string message = MultilingualManager.GetRegionalText(val.ToString(), Language).Message;
+            string message = MultilingualManager.GetRegionalText(statusCode.ToString(), Language).Message;
             EtceteraAndroid.showAlert(MLProfileMessageBoxTitle, message, "OK!");
         }
         // Save Players Preferences.
