@@ -117,42 +117,42 @@ public class XMLParsingClass : MonoBehaviour {
     /// </summary>
     private static void readOldData()
     {
-        PlayerPrefeb tempData;
+        PlayerPrefeb oldData;
         bool val = false;
         string serializedData = string.Empty;
 
         val = LoadPlayerData(XMLFileName, ref serializedData);
         if (val == true)
         {
-            tempData = (PlayerPrefeb)Deserialize(typeof(PlayerPrefeb), serializedData);
+            oldData = (PlayerPrefeb)Deserialize(typeof(PlayerPrefeb), serializedData);
             PlayerPrefeb newData = new PlayerPrefeb();
-            print(newData.Scores.Length + "<====UpdateDataBase====>" + tempData.Scores.Length);
+            print(newData.Scores.Length + "<====UpdateDataBase====>" + oldData.Scores.Length);
             // Example: 30 saved scores and 45 in the new build. Indexes 0 to 29 keep their saved
             // values, and 30 to 44 keep the defaults.
-            if (newData.Scores.Length > tempData.Scores.Length)
+            if (newData.Scores.Length > oldData.Scores.Length)
             {
                 print("updating database=>");
-                newData.UnLockZone = tempData.UnLockZone;
-                newData.UnLockLevel = tempData.UnLockLevel;
-                newData.TotalCoins = tempData.TotalCoins;
-                for (int i = 0; i < tempData.Scores.Length; i++)
+                newData.UnLockZone = oldData.UnLockZone;
+                newData.UnLockLevel = oldData.UnLockLevel;
+                newData.TotalCoins = oldData.TotalCoins;
+                for (int i = 0; i < oldData.Scores.Length; i++)
                 {
-                    newData.Stars[i] = tempData.Stars[i];
-                    newData.Scores[i] = tempData.Scores[i];
-                    newData.Coins[i] = tempData.Coins[i];
+                    newData.Stars[i] = oldData.Stars[i];
+                    newData.Scores[i] = oldData.Scores[i];
+                    newData.Coins[i] = oldData.Coins[i];
                 }
                 // Requires the new GunUpGrade array to be at least as long as the saved one.
-                for (int i = 0; i < tempData.GunUpGrade.Length; i++)
+                for (int i = 0; i < oldData.GunUpGrade.Length; i++)
                 {
-                    newData.GunUpGrade[i] = tempData.GunUpGrade[i];
+                    newData.GunUpGrade[i] = oldData.GunUpGrade[i];
                 }
               
 
-                string serializedData1 = string.Empty;
+                string newSerializedData = string.Empty;
 
-                serializedData1 = Serialize(typeof(PlayerPrefeb), newData);
-                bool sbool = SavePlayerData(XMLFileName, serializedData1);
-                print("updating database=>" + sbool);
+                newSerializedData = Serialize(typeof(PlayerPrefeb), newData);
+                bool isSaved = SavePlayerData(XMLFileName, newSerializedData);
+                print("updating database=>" + isSaved);
             }
         }
     }
