@@ -142,7 +142,7 @@ public class LoadXML : MonoBehaviour
     /// </summary>
     public static bool LoadXMLInitializers()
      {
-        bool isTrue = false;
+        bool isLoaded = false;
 
         try
         {
@@ -151,17 +151,17 @@ public class LoadXML : MonoBehaviour
             TextAsset response = (TextAsset)Resources.Load("Config/gameconfiguration", typeof(TextAsset));
             currentConfigurations = response.text;
             
-            IxlaVel.Gaming.Engine.Config.Configurations _Configurations = new IxlaVel.Gaming.Engine.Config.Configurations();
-            _Configurations = (IxlaVel.Gaming.Engine.Config.Configurations)IxlaVel.Gaming.Engine.GameEngine.Deserialize(typeof(IxlaVel.Gaming.Engine.Config.Configurations), currentConfigurations, IxlaVel.Gaming.Engine.SerializationType.XML);
+            IxlaVel.Gaming.Engine.Config.Configurations configurations = new IxlaVel.Gaming.Engine.Config.Configurations();
+            configurations = (IxlaVel.Gaming.Engine.Config.Configurations)IxlaVel.Gaming.Engine.GameEngine.Deserialize(typeof(IxlaVel.Gaming.Engine.Config.Configurations), currentConfigurations, IxlaVel.Gaming.Engine.SerializationType.XML);
 
             // Only a non-null result replaces XmlInfo. Otherwise the old value stays and false is
             // returned.
-            if (_Configurations != null)
+            if (configurations != null)
             {
-                XmlInfo = _Configurations;
+                XmlInfo = configurations;
 
                 currentConfigurations = string.Empty;
-                isTrue = true;
+                isLoaded = true;
             }
         }
         catch (System.Exception ex)
@@ -169,9 +169,9 @@ public class LoadXML : MonoBehaviour
             // Missing assets and malformed XML end up here. They are logged and reported as false
             // instead of propagating.
             MyDebug.Log(ex.Message + "\n" + ex.Source + "\n" + ex.StackTrace);
-            isTrue = false;
+            isLoaded = false;
         }
 
-        return isTrue;
+        return isLoaded;
     }
 }
