@@ -111,17 +111,17 @@ namespace ZalraVio.Gaming.Engine
 
 			MyDebug.Log("WebServiceManager::IsUserVerified => URL: " + _WebServiceManager.getURL.Split('?')[0]);
 
-			IDictionary<string, string> temp = JsonServiceParser.ServiceResult.GetData(_WebServiceManager.getURL, 2000);
+			IDictionary<string, string> response = JsonServiceParser.ServiceResult.GetData(_WebServiceManager.getURL, 2000);
 
-			if (temp.ContainsKey("code")) {
+			if (response.ContainsKey("code")) {
 
-				returnValue = int.Parse(temp["code"]);
+				returnValue = int.Parse(response["code"]);
 
-			} else if (temp.ContainsKey("message")) {
+			} else if (response.ContainsKey("message")) {
 
-				returnValue = int.Parse(temp["message"]);
+				returnValue = int.Parse(response["message"]);
 			}
-			result = temp;
+			result = response;
 			_WebServiceManager.getURL = string.Empty;
 			return returnValue;
 		}
@@ -167,14 +167,14 @@ namespace ZalraVio.Gaming.Engine
 
 			MyDebug.Log("WebServiceManager::LoginUser => URL: " + _WebServiceManager.getURL.Split('?')[0]);
 
-			IDictionary<string, string> temp = JsonServiceParser.ServiceResult.GetData(_WebServiceManager.getURL, 2000);
-			result = temp;
+			IDictionary<string, string> response = JsonServiceParser.ServiceResult.GetData(_WebServiceManager.getURL, 2000);
+			result = response;
 
-			if (temp.ContainsKey("code")) {
+			if (response.ContainsKey("code")) {
 
-				returnValue = int.Parse(temp["code"]);
+				returnValue = int.Parse(response["code"]);
 
-			} else if (temp.ContainsKey("UserID")) {
+			} else if (response.ContainsKey("UserID")) {
 
 				returnValue = 100;
 			}
