@@ -277,10 +277,10 @@ namespace IxlaVel.Gaming.Engine
             {
                 return;
             }
-            GameObject code = instance.gameObject;
+            GameObject box = instance.gameObject;
             // Message is assigned before Start runs on the box, so Start picks up this text.
-            code.GetComponent<MessageBox>().Message = message;
-            code.SetActive(true);
+            box.GetComponent<MessageBox>().Message = message;
+            box.SetActive(true);
             GameEngine.IsMessageOn = true;
         }
 
