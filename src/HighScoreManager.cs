@@ -97,7 +97,7 @@ public class HighScoreManager : MonoBehaviour
 		}
 		stringToShow1 = string.Empty;
 		stringToShow2 = string.Empty;
-		playerData = score.GetEventsList ();
+		playerData = score.GetPlayerDataList ();
 		PlayerData.PlayerComparerByScore pByScore = new PlayerData.PlayerComparerByScore ();
 		playerData.Sort (pByScore);
 		playerData.Reverse ();
@@ -143,7 +143,7 @@ public class HighScoreManager : MonoBehaviour
 				myInts.Add (PlayerPrefs.GetInt ("PlayerScore" + leaderboardName + (i + 1).ToString ()));
 				score.SetData (myStrs [i], myInts [i]);
 			}
-			playerData = score.GetEventsList ();
+			playerData = score.GetPlayerDataList ();
 			PlayerData.PlayerComparerByScore pByScore = new PlayerData.PlayerComparerByScore ();
 			playerData.Sort (pByScore);
 			playerData.Reverse ();

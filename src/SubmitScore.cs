@@ -17,7 +17,7 @@ public class SubmitScore
 		submitScore.Add (playerData);
 	}
 
-	public List<PlayerData> GetEventsList ()
+	public List<PlayerData> GetPlayerDataList ()
 	{
 		// Returns the list itself, so sorting the result changes this instance's list.
 		return submitScore;
