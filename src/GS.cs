@@ -82,13 +82,13 @@ public class GS : MonoBehaviour
         // Counts whole calendar days since the last play. Yesterday gives 1 and extends the
         // streak. Today gives 0 and leaves it unchanged. A gap of 2 or more resets it to 0.
         // Storing today's date makes repeat calls on the same day harmless.
-        int d = (DateTime.Now.Date - _PGS.PlayerProgress.LastPlayedDate.Date).Days;
+        int days = (DateTime.Now.Date - _PGS.PlayerProgress.LastPlayedDate.Date).Days;
 
-        if(d == 1)
+        if(days == 1)
         {
             _PGS.PlayerProgress.ConsecutiveDays++;
         }
-        else if(d > 1)
+        else if(days > 1)
         {
             _PGS.PlayerProgress.ConsecutiveDays = 0;
         }
