@@ -157,11 +157,11 @@ public class HighScoreManager : MonoBehaviour
 			}
 		}
 
-		string[] s = new string[2];
-		s [0] = stringToShow1;
-		s [1] = stringToShow2;
+		string[] result = new string[2];
+		result [0] = stringToShow1;
+		result [1] = stringToShow2;
 		print ("score on leaderboard :" + leaderboardName);
-		return s;
+		return result;
 
 	}
 }
