@@ -38,7 +38,7 @@ public class CreateProfile : MonoBehaviour
     /// Asterisk mask of the password being edited. It is rebuilt every active frame and restored to
     /// the field when focus leaves.
     /// </summary>
-    private string tempText = string.Empty;
+    private string passwordMask = string.Empty;
 
     private void Start()
     {
@@ -67,45 +67,45 @@ public class CreateProfile : MonoBehaviour
                 // mask means nothing was typed, so the placeholder returns.
                 if (isPasswordSU)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         PasswordSU.gameObject.GetComponent<Renderer>().material = FontMat[0];
                         PasswordSU.text = "********";
                     }
                     else
                     {
-                        PasswordSU.text = tempText;
+                        PasswordSU.text = passwordMask;
                     }
 
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
                 if (isRetypePasswordSU)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         RetypePasswordSU.gameObject.GetComponent<Renderer>().material = FontMat[0];
                         RetypePasswordSU.text = "********";
                     }
                     else
                     {
-                        RetypePasswordSU.text = tempText;
+                        RetypePasswordSU.text = passwordMask;
                     }
 
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
                 if (isPasswordLI)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         PasswordLI.gameObject.GetComponent<Renderer>().material = FontMat[0];
                         PasswordLI.text = "********";
                     }
                     else
                     {
-                        PasswordLI.text = tempText;
+                        PasswordLI.text = passwordMask;
                     }
 
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
 
                 // Strip the cursor character first, so a field holding only the cursor counts as
@@ -448,19 +448,19 @@ public class CreateProfile : MonoBehaviour
             Password = OSKeyboard.text;
             PasswordSU.text = string.Empty;
 
-            tempText = string.Empty;
+            passwordMask = string.Empty;
             for (int i = 0; i < OSKeyboard.text.Length; i++)
             {
-                tempText += "*";
+                passwordMask += "*";
             }
 
             if (!isCursor)
             {
-                PasswordSU.text = tempText;
+                PasswordSU.text = passwordMask;
             }
             else
             {
-                PasswordSU.text = tempText + IxlaVel.Gaming.Engine._PGS.Cursor;
+                PasswordSU.text = passwordMask + IxlaVel.Gaming.Engine._PGS.Cursor;
             }
         }
         // The field shows the mask of the final text, without the cursor.
@@ -496,19 +496,19 @@ public class CreateProfile : MonoBehaviour
             RetypePassword = OSKeyboard.text;
             RetypePasswordSU.text = string.Empty;
 
-            tempText = string.Empty;
+            passwordMask = string.Empty;
             for (int i = 0; i < OSKeyboard.text.Length; i++)
             {
-                tempText += "*";
+                passwordMask += "*";
             }
 
             if (!isCursor)
             {
-                RetypePasswordSU.text = tempText;
+                RetypePasswordSU.text = passwordMask;
             }
             else
             {
-                RetypePasswordSU.text = tempText + IxlaVel.Gaming.Engine._PGS.Cursor;
+                RetypePasswordSU.text = passwordMask + IxlaVel.Gaming.Engine._PGS.Cursor;
             }
         }
         if (isRetypePasswordSU && OSKeyboard.done)
@@ -588,19 +588,19 @@ public class CreateProfile : MonoBehaviour
             Password = OSKeyboard.text;
             PasswordLI.text = string.Empty;
             
-            tempText = string.Empty;
+            passwordMask = string.Empty;
             for (int i = 0; i < OSKeyboard.text.Length; i++)
             {
-                tempText += "*";
+                passwordMask += "*";
             }
 
             if (!isCursor)
             {
-                PasswordLI.text = tempText;
+                PasswordLI.text = passwordMask;
             }
             else
             {
-                PasswordLI.text = tempText + IxlaVel.Gaming.Engine._PGS.Cursor;
+                PasswordLI.text = passwordMask + IxlaVel.Gaming.Engine._PGS.Cursor;
             }
         }
         if (isPasswordLI && OSKeyboard.done)

@@ -60,7 +60,7 @@ public class ProfileMainMenu : MonoBehaviour
 	private bool isRetypeNewPassword = false;
 	private bool isFirstName = false;
 	private bool isLastName = false;
-	private string tempText = string.Empty;
+	private string passwordMask = string.Empty;
 	private Ray ray;
 	private RaycastHit hit;
 	private TouchScreenKeyboard keyboard;
@@ -142,23 +142,23 @@ public class ProfileMainMenu : MonoBehaviour
 			{
 				string tempName = hit.collider.name;
 				
-				// tempText holds the row of asterisks for the password being typed. Writing it
+				// passwordMask holds the row of asterisks for the password being typed. Writing it
 				// back here drops the cursor glyph from the masked text when focus leaves the
 				// field.
 				if(isOldPassword)
 				{
-					TMOldPassword.text = tempText;
-					tempText = string.Empty;
+					TMOldPassword.text = passwordMask;
+					passwordMask = string.Empty;
 				}					    
 				if(isNewPassword)
 				{
-					TMNewPassword.text = tempText;
-					tempText = string.Empty;
+					TMNewPassword.text = passwordMask;
+					passwordMask = string.Empty;
 				}
 				if(isRetypeNewPassword) 
 				{
-					TMRetypePassword.text = tempText;
-					tempText = string.Empty;
+					TMRetypePassword.text = passwordMask;
+					passwordMask = string.Empty;
 				}
 				
 				// Strips the blinking cursor glyph before focus moves, so it is never left in a
@@ -685,7 +685,7 @@ public class ProfileMainMenu : MonoBehaviour
 			// The mask is rebuilt from the length every frame, so the label never shows the real
 			// password characters.
 			TMOldPassword.text = string.Empty;
-			tempText = string.Empty;
+			passwordMask = string.Empty;
 			
 			if(keyboard.text.Length > 15)
 			{
@@ -696,16 +696,16 @@ public class ProfileMainMenu : MonoBehaviour
 			
 			for (int i = 0; i < OldPassword.Length; i++)
 			{
-				tempText += "*"; 
+				passwordMask += "*"; 
 			}
 			
 			if(isCursor)
 			{
-				TMOldPassword.text = tempText + _PGS.Cursor;
+				TMOldPassword.text = passwordMask + _PGS.Cursor;
 			}
 			else
 			{
-				TMOldPassword.text = tempText;
+				TMOldPassword.text = passwordMask;
 			}
 		}
 		
@@ -734,7 +734,7 @@ public class ProfileMainMenu : MonoBehaviour
 		if(isNewPassword && keyboard.active)
 		{
 			TMNewPassword.text = string.Empty;
-			tempText = string.Empty;
+			passwordMask = string.Empty;
 			
 			if(keyboard.text.Length > 15)
 			{
@@ -744,16 +744,16 @@ public class ProfileMainMenu : MonoBehaviour
 			NewPassword = keyboard.text;
 			for (int i = 0; i < NewPassword.Length; i++)
 			{
-				tempText += "*"; 
+				passwordMask += "*"; 
 			}
 			
 			if(isCursor)
 			{
-				TMNewPassword.text = tempText + _PGS.Cursor;
+				TMNewPassword.text = passwordMask + _PGS.Cursor;
 			}
 			else
 			{
-				TMNewPassword.text = tempText;
+				TMNewPassword.text = passwordMask;
 			}
 
 		}
@@ -780,7 +780,7 @@ public class ProfileMainMenu : MonoBehaviour
 		if(isRetypeNewPassword && keyboard.active)
 		{
 			TMRetypePassword.text = string.Empty;
-			tempText = string.Empty;
+			passwordMask = string.Empty;
 			
 			if(keyboard.text.Length > 15)
 			{
@@ -790,16 +790,16 @@ public class ProfileMainMenu : MonoBehaviour
 			
 			for (int i = 0; i < RetypePassword.Length; i++)
 			{
-				tempText += "*"; 
+				passwordMask += "*"; 
 			}
 			
 			if(isCursor)
 			{
-				TMRetypePassword.text = tempText + _PGS.Cursor;
+				TMRetypePassword.text = passwordMask + _PGS.Cursor;
 			}
 			else
 			{
-				TMRetypePassword.text = tempText;
+				TMRetypePassword.text = passwordMask;
 			}
 		}
 		
