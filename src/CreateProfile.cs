@@ -328,9 +328,9 @@ public class CreateProfile : MonoBehaviour
         // placeholder and its material.
         if (isFirstNameSU && OSKeyboard.done)
         {
-            string tempStr = OSKeyboard.text;
-            FirstNameSU.text = tempStr;
-            FirstName = tempStr;
+            string typedText = OSKeyboard.text;
+            FirstNameSU.text = typedText;
+            FirstName = typedText;
             isFirstNameSU = false;
             IsMoveScreen = false;
 
@@ -371,9 +371,9 @@ public class CreateProfile : MonoBehaviour
         }
         if (isLastNameSU && OSKeyboard.done)
         {
-            string tempStr = OSKeyboard.text;
-            LastNameSU.text = tempStr;
-            LastName = tempStr;
+            string typedText = OSKeyboard.text;
+            LastNameSU.text = typedText;
+            LastName = typedText;
             isLastNameSU = false;
             IsMoveScreen = false;
 
@@ -415,9 +415,9 @@ public class CreateProfile : MonoBehaviour
         }
         if (isEMailIDSU && OSKeyboard.done)
         {
-            string tempStr = OSKeyboard.text;
-            EMailIDSU.text = tempStr;
-            EMailID = tempStr;
+            string typedText = OSKeyboard.text;
+            EMailIDSU.text = typedText;
+            EMailID = typedText;
             isEMailIDSU = false;
             IsMoveScreen = false;
 
@@ -556,9 +556,9 @@ public class CreateProfile : MonoBehaviour
         }
         if (isEMailIDLI && OSKeyboard.done)
         {
-            string tempStr = OSKeyboard.text;
-            EMailIDLI.text = tempStr;
-            EMailID = tempStr;
+            string typedText = OSKeyboard.text;
+            EMailIDLI.text = typedText;
+            EMailID = typedText;
             isEMailIDLI = false;
             IsMoveScreen = false;
 
