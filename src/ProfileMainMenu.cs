@@ -140,7 +140,7 @@ public class ProfileMainMenu : MonoBehaviour
 			ray = ProfileCam.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray, out hit, 100))
 			{
-				string tempName = hit.collider.name;
+				string tapButtonName = hit.collider.name;
 				
 				// passwordMask holds the row of asterisks for the password being typed. Writing it
 				// back here drops the cursor glyph from the masked text when focus leaves the
@@ -172,7 +172,7 @@ public class ProfileMainMenu : MonoBehaviour
 				isNewPassword = false;
 				isRetypeNewPassword = false;
 				
-				switch (tempName)
+				switch (tapButtonName)
 				{	
 					case "BGFName":
 					_SFXController.AudioPlaySFX( _PGS.TouchClipNo );
@@ -246,8 +246,8 @@ public class ProfileMainMenu : MonoBehaviour
 			
 			if(Physics.Raycast(ray, out hit, 100))
 			{
-				string tempName = hit.collider.name;
-				switch (tempName)
+				string tapButtonName = hit.collider.name;
+				switch (tapButtonName)
 				{
 					// Chooses between message 107 and 108 depending on whether the player is
 					// signed in. The dialog then waits for Proceed or Back.
