@@ -124,41 +124,41 @@ namespace IxlaVel.Gaming.Engine
                 case MessageBoxStyle.Ok:
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[0].GetComponent<MessageButton>().Text = "OK";
-                    buttons[0].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[0].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[0].GetComponent<MessageButton>().ButtonValue = MessageResult.Ok;
                     break;
                 case MessageBoxStyle.OkCancel:
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[0].GetComponent<MessageButton>().Text = "OK";
-                    buttons[0].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[0].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[0].GetComponent<MessageButton>().ButtonValue = MessageResult.Ok;
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[1].GetComponent<MessageButton>().Text = "Cancel";
-                    buttons[1].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[1].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[1].GetComponent<MessageButton>().ButtonValue = MessageResult.Cancel;
                     break;
                 case MessageBoxStyle.YesOkNo:
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[0].GetComponent<MessageButton>().Text = "Yes";
-                    buttons[0].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[0].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[0].GetComponent<MessageButton>().ButtonValue = MessageResult.Yes;
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[1].GetComponent<MessageButton>().Text = "Ok";
-                    buttons[1].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[1].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[1].GetComponent<MessageButton>().ButtonValue = MessageResult.Ok;
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[2].GetComponent<MessageButton>().Text = "No";
-                    buttons[2].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[2].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[2].GetComponent<MessageButton>().ButtonValue = MessageResult.No;
                     break;
                 default:
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[0].GetComponent<MessageButton>().Text = "Yes";
-                    buttons[0].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[0].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[0].GetComponent<MessageButton>().ButtonValue = MessageResult.Yes;
                     buttons.Add(Instantiate((Resources.Load("Prefabs/Engine/MessageButton"))) as GameObject);
                     buttons[1].GetComponent<MessageButton>().Text = "No";
-                    buttons[1].GetComponent<MessageButton>().Cam = guiCam.GetComponent<Camera>();
+                    buttons[1].GetComponent<MessageButton>().Cam = guiCam;
                     buttons[1].GetComponent<MessageButton>().ButtonValue = MessageResult.No;
                     break;
             }
