@@ -322,7 +322,7 @@ namespace IxlaVel.Gaming.Engine
             transform.eulerAngles = new Vector3(0, 0, 0);
             rectMenuCircle = GameEngine.GetBoundingRect(transform, guiCam);
             transform.eulerAngles = new Vector3(0, 0, tempRotaionZ);
-            touchPointCenter = (Vector2)new Vector3(rectMenuCircle.x + rectMenuCircle.width / 2, rectMenuCircle.y + rectMenuCircle.height / 2);
+            touchPointCenter = new Vector2(rectMenuCircle.x + rectMenuCircle.width / 2, rectMenuCircle.y + rectMenuCircle.height / 2);
             touchTopCenter.y = rectMenuCircle.y;
             touchTopCenter.x = touchPointCenter.x;
             // This leaves touchTopCenter as the offset from the center to the top edge of the
