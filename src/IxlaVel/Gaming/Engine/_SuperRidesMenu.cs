@@ -243,7 +243,7 @@ namespace IxlaVel.Gaming.Engine
 
 
             tempAngle = Mathf.Abs(Mathf.Sqrt(Mathf.Pow(tempTDist.x, 2) + Mathf.Pow(tempTDist.y, 2)));
-            tempAngle = (tempAngle / (rectOfCircle.height / 2)) * 57.29578f;
+            tempAngle = (tempAngle / (rectOfCircle.height / 2)) * Mathf.Rad2Deg;
 
 
             tempDirection = GetABSDirection(tempTDist);
