@@ -36,18 +36,15 @@ public class XMLParsingClass : MonoBehaviour {
     /// </summary>
     public static bool getGameInfo()
     {
-        bool val = false;
         PlayerSelection = new PlayerPrefeb();
         string xmlPath = Application.persistentDataPath + "/" + XMLFileName + ".xml";
         if (File.Exists(xmlPath))
         {
-            val = true;
             LoadPlayerPrefabs();
 
         }
         else
         {
-            val = false;
             SavePlayerPrefabs();
 
         }
@@ -66,13 +63,13 @@ public class XMLParsingClass : MonoBehaviour {
     /// </summary>
     public static bool SavePlayerPrefabs()
     {
-        bool val = false;
+        bool isSaved = false;
         try
         {
             string serializedData = string.Empty;
 
             serializedData = Serialize(typeof(PlayerPrefeb), PlayerSelection);
-            val = SavePlayerData(
+            isSaved = SavePlayerData(
                                     XMLFileName, serializedData
 
                                   );
@@ -81,10 +78,10 @@ public class XMLParsingClass : MonoBehaviour {
         }
         catch (System.Exception ex)
         {
-            val = false;
+            isSaved = false;
             Debug.Log("Data save in Catch Incompleted" + ex);
         }
-        return val;
+        return isSaved;
     }
 
 
@@ -95,14 +92,14 @@ public class XMLParsingClass : MonoBehaviour {
     /// </summary>
     public static bool LoadPlayerPrefabs()
     {
-        bool val = false;
+        bool isLoaded = false;
         string serializedData = string.Empty;
 
-        val = LoadPlayerData(
+        isLoaded = LoadPlayerData(
                                 XMLFileName, ref serializedData
 
                             );
-        if (val == true)
+        if (isLoaded == true)
         {
             PlayerSelection = (PlayerPrefeb)Deserialize(typeof(PlayerPrefeb), serializedData);
 
@@ -118,11 +115,11 @@ public class XMLParsingClass : MonoBehaviour {
     private static void readOldData()
     {
         PlayerPrefeb oldData;
-        bool val = false;
+        bool isLoaded = false;
         string serializedData = string.Empty;
 
-        val = LoadPlayerData(XMLFileName, ref serializedData);
-        if (val == true)
+        isLoaded = LoadPlayerData(XMLFileName, ref serializedData);
+        if (isLoaded == true)
         {
             oldData = (PlayerPrefeb)Deserialize(typeof(PlayerPrefeb), serializedData);
             PlayerPrefeb newData = new PlayerPrefeb();
@@ -165,18 +162,15 @@ public class XMLParsingClass : MonoBehaviour {
                                         string playerID, string gameData
                                      )
     {
-        bool val = true;
         System.IO.File.WriteAllText(Application.persistentDataPath + "/" + playerID + ".xml", gameData);
-        return val;
+        return true;
     }
     public static bool LoadPlayerData(
                                             string playerID, ref string gameData
                                      )
     {
-        bool val = false;
         gameData = System.IO.File.ReadAllText(Application.persistentDataPath + "/" + playerID + ".xml");
-        val = true;
-        return val;
+        return true;
 
     }
 
